@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class collider5 : MonoBehaviour {
+
+	public  Collider _other;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+
+	void OnCollisionEnter(Collision collision) {
+
+		ContactPoint	contact = collision.contacts[0];
+
+		print (contact.otherCollider.transform.name);
+		if(contact.otherCollider.transform.name=="top8")
+				Destroy(contact.otherCollider.transform.gameObject);
+	}
+
+	void __voo(){
+		Destroy(_other.gameObject);
+	}
+
+	void OnTriggerEnter(Collider other) {
+		_other = other;
+		Invoke("__voo",0.5f);
+
+	}
+
+}
