@@ -113,7 +113,7 @@ public class Interstitials : MonoBehaviour
 
 	private void checkNetworks()
 	{
-		WWW www = new WWW("http://gamecenter.example/realtoss/index.php?cmd=adnetworks");
+		WWW www = new WWW(Settings.serverUrl + "?cmd=adnetworks");
 		StartCoroutine(WaitForAdNetworksInfo(www));
 	}
 

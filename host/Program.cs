@@ -1,0 +1,100 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// The start: plays the engine's part. Registers the layouts and prefabs, loads the menu, then runs
+/// the host events read from standard input, one a line (# starts a comment).
+/// </summary>
+public static class Program
+{
+	public static void Main()
+	{
+		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Settings.serverUrl = Environment.GetEnvironmentVariable("AD_SERVER") ?? new Uri(Path.Combine(AppContext.BaseDirectory, "adnetworks.json")).AbsoluteUri;
+		Layouts.Register();
+		Engine.Load("MainMenu");
+		string line;
+		while (!Engine.quit && (line = Console.ReadLine()) != null)
+		{
+			line = line.Split('#')[0].Trim();
+			if (line.Length == 0) continue;
+			Console.WriteLine("> " + line);
+			try
+			{
+				Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("host: " + e.Message);
+			}
+		}
+	}
+
+	/// <summary>An object of the scene by name, an active one first.</summary>
+	public static GameObject Find(string name)
+	{
+		return GameObject.Find(name) ?? Engine.Scene().FirstOrDefault(g => g.name == name);
+	}
+
+	static GameObject Object(string name)
+	{
+		var g = Find(name);
+		if (g == null) throw new ArgumentException("no object named " + name);
+		return g;
+	}
+
+	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	public static void Run(string[] e)
+	{
+		switch (e[0])
+		{
+		case "load":
+			Engine.Load(e[1]);
+			break;
+		case "wait":
+			Engine.Wait(F(e[1]));
+			break;
+		case "swipe":
+			Engine.Press(new Vector3(F(e[1]), F(e[2]), 0f), true, false);
+			Engine.Press(new Vector3(F(e[3]), F(e[4]), 0f), false, true);
+			break;
+		case "press":
+			Engine.Press(new Vector3(F(e[1]), F(e[2]), 0f), true, true);
+			break;
+		case "key":
+			Engine.Key((KeyCode)Enum.Parse(typeof(KeyCode), e[1]));
+			break;
+		case "send":
+			Engine.Send(Object(e[1]), e[2], e.Length < 4 ? null : (object)Find(e[3]) ?? e[3]);
+			break;
+		case "hit":
+			Engine.Hit(Object(e[1]), Object(e[2]));
+			break;
+		case "enter":
+			Engine.Enter(Object(e[1]), Object(e[2]));
+			break;
+		case "show":
+			Show(Object(e[1]));
+			break;
+		case "prefs":
+			foreach (var p in Engine.Prefs().OrderBy(p => p.Key)) Console.WriteLine(p.Key + " = " + p.Value);
+			break;
+		default:
+			throw new ArgumentException("no such event: " + e[0]);
+		}
+	}
+
+	static void Show(GameObject g)
+	{
+		var label = g.GetComponent<UILabel>();
+		var sprite = g.GetComponent<UISprite>();
+		Console.WriteLine(g.name + ": " + (g.active ? "active" : "inactive") + " at " + g.transform.position + " scale " + g.transform.localScale
+			+ (label != null ? " text \"" + label.text + "\"" : string.Empty)
+			+ (sprite != null ? " sprite " + sprite.spriteName : string.Empty)
+			+ (g.rigidbody != null ? " velocity " + g.rigidbody.velocity : string.Empty));
+	}
+}

@@ -1,0 +1,47 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// What every test starts from: the host's layouts and prefabs, an empty scene, fresh prefs in a
+/// folder of its own and no ad server. A test fails when a script threw and the test did not
+/// expect it.
+/// </summary>
+public abstract class Play : IDisposable
+{
+	protected readonly string data = Directory.CreateTempSubdirectory("game-test").FullName;
+
+	static Play()
+	{
+		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Layouts.Register();
+	}
+
+	protected Play()
+	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Environment.SetEnvironmentVariable("GAME_DATA", data);
+		Engine.Reset();
+		Settings.adsLoaded = false;
+		Settings.serverUrl = new Uri(Path.Combine(data, "adnetworks")).AbsoluteUri;
+	}
+
+	public void Dispose()
+	{
+		Assert.Empty(Engine.errors);
+		Directory.Delete(data, true);
+	}
+
+	protected static GameObject Find(string name) { return Program.Find(name); }
+
+	protected static T Get<T>(string name) where T : Component { return Find(name).GetComponent<T>(); }
+
+	protected static bool Said(string text) { return Engine.lines.Any(l => l.Contains(text)); }
+
+	protected static void Send(string target, string method, object value = null) { Engine.Send(Find(target), method, value); }
+}
