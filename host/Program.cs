@@ -17,19 +17,22 @@ public static class Program
 		Layouts.Register();
 		Engine.Load("MainMenu");
 		string line;
-		while (!Engine.quit && (line = Console.ReadLine()) != null)
+		while (!Engine.quit && (line = Console.ReadLine()) != null) Event(line);
+	}
+
+	/// <summary>Runs one host event; what goes wrong is printed and the host goes on.</summary>
+	public static void Event(string line)
+	{
+		line = line.Split('#')[0].Trim();
+		if (line.Length == 0) return;
+		Engine.Log("> " + line);
+		try
 		{
-			line = line.Split('#')[0].Trim();
-			if (line.Length == 0) continue;
-			Console.WriteLine("> " + line);
-			try
-			{
-				Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
-			}
-			catch (Exception e)
-			{
-				Console.WriteLine("host: " + e.Message);
-			}
+			Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+		}
+		catch (Exception e)
+		{
+			Engine.Log("host: " + e.Message);
 		}
 	}
 
@@ -48,7 +51,7 @@ public static class Program
 
 	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
-	public static void Run(string[] e)
+	static void Run(string[] e)
 	{
 		switch (e[0])
 		{
@@ -81,7 +84,7 @@ public static class Program
 			Show(Object(e[1]));
 			break;
 		case "prefs":
-			foreach (var p in Engine.Prefs().OrderBy(p => p.Key)) Console.WriteLine(p.Key + " = " + p.Value);
+			foreach (var p in Engine.Prefs().OrderBy(p => p.Key)) Engine.Log(p.Key + " = " + p.Value);
 			break;
 		default:
 			throw new ArgumentException("no such event: " + e[0]);
@@ -92,7 +95,7 @@ public static class Program
 	{
 		var label = g.GetComponent<UILabel>();
 		var sprite = g.GetComponent<UISprite>();
-		Console.WriteLine(g.name + ": " + (g.active ? "active" : "inactive") + " at " + g.transform.position + " scale " + g.transform.localScale
+		Engine.Log(g.name + ": " + (g.active ? "active" : "inactive") + " at " + g.transform.position + " scale " + g.transform.localScale
 			+ (label != null ? " text \"" + label.text + "\"" : string.Empty)
 			+ (sprite != null ? " sprite " + sprite.spriteName : string.Empty)
 			+ (g.rigidbody != null ? " velocity " + g.rigidbody.velocity : string.Empty));
