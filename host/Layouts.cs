@@ -33,6 +33,7 @@ public static class Layouts
 		var g = new GameObject(name);
 		if (parent != null) g.transform.parent = parent.transform;
 		g.transform.localPosition = new Vector3(x, y, z);
+		g.transform.localScale = Vector3.one;
 		return g;
 	}
 
@@ -131,6 +132,8 @@ public static class Layouts
 		// the new chooser: three pages of 250, balls top6, top7, top10 | top1-top3 | top4, top5
 		var chooser = Node("BallPages", ui, 0f, -260f).AddComponent<NewBallSelectController>();
 		chooser.pageContainer = Node("pageContainer", chooser.gameObject);
+		Node("ButtonLeft", chooser.gameObject, -150f);
+		Node("ButtonRight", chooser.gameObject, 150f);
 		string[] pages = { "top6", "top7", "top10", "top1", "top2", "top3", "top4", "top5" };
 		int[] pageOf = { 0, 0, 0, 1, 1, 1, 2, 2 };
 		for (int i = 0; i < pages.Length; i++)
