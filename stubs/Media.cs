@@ -7,16 +7,13 @@ namespace UnityEngine
 {
 	public class Animation : Behaviour
 	{
-		public bool isPlaying;
-
 		public bool Play(string clip)
 		{
-			isPlaying = true;
 			Engine.Log("animation: " + name + " " + clip);
 			return true;
 		}
 
-		public void Stop() { isPlaying = false; }
+		public void Stop() { }
 	}
 
 	public class AudioClip : Object { }

@@ -221,7 +221,6 @@ namespace UnityEngine
 			return t;
 		}
 		public Transform GetChild(int index) { return children[index]; }
-		public int childCount { get { return children.Count; } }
 
 		public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
 	}
