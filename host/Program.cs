@@ -72,7 +72,7 @@ public static class Program
 			Engine.Key((KeyCode)Enum.Parse(typeof(KeyCode), e[1]));
 			break;
 		case "send":
-			Engine.Send(Object(e[1]), e[2], e.Length < 4 ? null : (object)Find(e[3]) ?? e[3]);
+			Engine.Send(Object(e[1]), e[2], e.Skip(3).Select(a => (object)Find(a) ?? a).ToArray());
 			break;
 		case "hit":
 			Engine.Hit(Object(e[1]), Object(e[2]));

@@ -226,9 +226,9 @@ namespace UnityEngine
 			foreach (MonoBehaviour s in Scripts(b)) Call(s, "OnTriggerEnter", false, a.collider);
 		}
 
-		/// <summary>SendMessage: every script on the object with that method gets it, the value as its
-		/// first argument.</summary>
-		public static void Send(GameObject g, string method, object value)
+		/// <summary>SendMessage: every script on the object with that method gets it, the values as its
+		/// first arguments (text given for a Texture is a blank one of that name), null for the rest.</summary>
+		public static void Send(GameObject g, string method, params object[] values)
 		{
 			bool heard = false;
 			foreach (MonoBehaviour s in Scripts(g))
@@ -236,9 +236,14 @@ namespace UnityEngine
 				var m = Method(s, method, -1);
 				if (m == null) continue;
 				heard = true;
-				Call(s, m, m.GetParameters().Select((p, i) => i == 0 ? value : null).ToArray());
+				Call(s, m, m.GetParameters().Select((p, i) => Arg(p.ParameterType, values == null || i >= values.Length ? null : values[i])).ToArray());
 			}
 			if (!heard) Fail(new MissingMethodException(g.name, method));
+		}
+
+		static object Arg(Type type, object value)
+		{
+			return value is string && typeof(Texture).IsAssignableFrom(type) ? new Texture2D { name = (string)value } : value;
 		}
 
 		// ---- the scripts' side ----
