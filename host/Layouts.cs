@@ -23,6 +23,7 @@ public static class Layouts
 		Engine.Layout("Game", () => Game(false, false));
 		Engine.Layout("Capture", () => Game(true, false));
 		Engine.Layout("TimeAttack", () => Game(false, true));
+		Engine.Layout("Sandbox", Sandbox);
 		foreach (string ball in new[] { "top1", "top2", "top3", "top4", "top5", "top7" }) Engine.Prefab(ball, () => Ball(ball));
 		foreach (string toy in new[] { "top6", "top8", "top10" }) Engine.Prefab(toy, () => Toy(toy));
 		Engine.Prefab("themeButton", () => ThemeButton("themeButton", null, 0f));
@@ -242,6 +243,23 @@ public static class Layouts
 		game.timeatackmode = true;
 		game.enabled = false;
 		Wire(controller.AddComponent<TimeAttackControllerGame>(), parts);
+	}
+
+	/// <summary>Not a scene of the game: the Game layout (after the menu's first run) plus the scripts
+	/// that no scene holds, NGUI's EquipItems example and the test scripts, for host runs.</summary>
+	static void Sandbox()
+	{
+		Game(false, false);
+		Node("database", null).AddComponent<InvDatabase>().items.Add(new InvBaseItem { id = 1, name = "sword", minItemLevel = 5, maxItemLevel = 9 });
+		Node("hero", null).AddComponent<EquipItems>().itemIDs = new[] { 1, 99 };
+		Node("bystander", null).AddComponent<EquipItems>();
+		var zone = Node("killzone", null);
+		zone.AddComponent<BoxCollider>().isTrigger = true;
+		zone.AddComponent<collider5>();
+		Add<BoxCollider>("top8", null);
+		Add<BoxCollider>("crate", null);
+		Add<test5>("spawner", null);
+		Add<Test>("idle", null).gameObject.AddComponent<NewBehaviourScript>();
 	}
 
 	static void Ground(string name, GameObject parent, ControllerGame game, float x, float y, float z)

@@ -14,6 +14,7 @@ public static class Program
 	{
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Settings.serverUrl = Environment.GetEnvironmentVariable("AD_SERVER") ?? new Uri(Path.Combine(AppContext.BaseDirectory, "adnetworks.json")).AbsoluteUri;
+		Setting.iconAdvertiseIMG = Environment.GetEnvironmentVariable("AD_ICON") ?? string.Empty;
 		Layouts.Register();
 		Engine.Load("MainMenu");
 		string line;
@@ -98,6 +99,7 @@ public static class Program
 		Engine.Log(g.name + ": " + (g.active ? "active" : "inactive") + " at " + g.transform.position + " scale " + g.transform.localScale
 			+ (label != null ? " text \"" + label.text + "\"" : string.Empty)
 			+ (sprite != null ? " sprite " + sprite.spriteName : string.Empty)
+			+ (g.renderer != null && g.renderer.material.mainTexture != null ? " texture " + g.renderer.material.mainTexture.name + (g.renderer.enabled ? string.Empty : " (hidden)") : string.Empty)
 			+ (g.rigidbody != null ? " velocity " + g.rigidbody.velocity : string.Empty));
 	}
 }
