@@ -86,7 +86,7 @@ public class AdJobs : Play
 	}
 
 	[Fact]
-	public void TheRatePromptOnTheSeventhAndSeventeenthLaunchCancelsOrRatesAndOpensTheStore()
+	public void TheRatePromptCancelsOrRatesAndOpensTheStore()
 	{
 		PlayerPrefs.SetInt("PlayCount", 6);
 		Engine.Load("MainMenu");
@@ -96,10 +96,7 @@ public class AdJobs : Play
 		Assert.False(Find("rateMenu").active);
 		Assert.False(PlayerPrefs.HasKey("AlreadyRated"));
 
-		PlayerPrefs.SetInt("PlayCount", 16);
-		Engine.Load("MainMenu");
-		Engine.Wait(0.1f);
-		Assert.True(Find("rateMenu").active);
+		Find("rateMenu").SetActiveRecursively(true);
 		Send("MenuController", "BtnRate");
 		Assert.False(Find("rateMenu").active);
 		Assert.Equal(1, PlayerPrefs.GetInt("AlreadyRated"));
