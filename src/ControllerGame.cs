@@ -251,7 +251,7 @@ public class ControllerGame : MonoBehaviour {
 	public bool haveRagdoll;
 	public GameObject ScoreTextLabel;
 	public GameObject BestTextScoreLabel;
-	Localization locali;
+	public Localization locali;
 	
 	void Start () {
 		if(PlayerPrefs.GetString("ball")=="top6" || PlayerPrefs.GetString("ball")=="top8" || PlayerPrefs.GetString("ball")=="top9" || PlayerPrefs.GetString("ball")=="top10" )

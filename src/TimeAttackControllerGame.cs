@@ -437,6 +437,15 @@ public class TimeAttackControllerGame : MonoBehaviour
 		ballController = ball.transform.GetComponent<BallController>();
 		ballController.ballTarget = ballTarget;
 		ballController.gameController = base.transform.GetComponent<ControllerGame>();
+		// The ball reports to the disabled ControllerGame beside this one; it gets what its own Start would set.
+		ControllerGame game = ballController.gameController;
+		game.ball = ball;
+		game.ballTarget = ballTarget;
+		game.ballStartPoint = ballStartPoint;
+		game.triggerBase = bucket.transform.Find("Base").gameObject;
+		game.bestScore = bestScore;
+		game.ld = ld;
+		game.locali = Localization.instance;
 	}
 
 	/// <summary>

@@ -1,0 +1,179 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class TimeAttackJobs : Play
+{
+	static GameObject Open(string ball, string theme, int difficulty, int sound)
+	{
+		PlayerPrefs.SetString("ball", ball);
+		PlayerPrefs.SetString("theme", theme);
+		PlayerPrefs.SetInt("levelDificulty", difficulty);
+		PlayerPrefs.SetInt("sound", sound);
+		PlayerPrefs.SetInt("tutorialmode", 1);
+		Engine.Load("TimeAttack");
+		Engine.Wait(0.1f);
+		return Find(ball);
+	}
+
+	static void Swipe()
+	{
+		Engine.Press(new Vector3(240f, 100f, 0f), true, false);
+		Engine.Press(new Vector3(240f, 400f, 0f), false, true);
+	}
+
+	static int Count(string line) { return Engine.lines.Count(l => l == line); }
+
+	static string Score() { return Get<UILabel>("ScoreLabel").text; }
+
+	[Fact]
+	public void TimeAttackPlaysTheSavedBallInTheOfficeOnMediumWithoutWindAndControllerGameScoresIt()
+	{
+		PlayerPrefs.SetInt("hi_level_gym_2", 4);
+		var ball = Open("top3", "gym", 2, 1);
+
+		Assert.True(Said("ad: banner shown") && Said("sound: sound_gym (loop)"));
+		Assert.Equal("4", Get<UILabel>("BestScoreLabel").text);
+		Assert.Equal(Settings.arrowColors["gym"], Get<UILabel>("ScoreLabel").color);
+		Assert.Equal("ses_var", Get<UISprite>("soundSprite").spriteName);
+		Assert.NotNull(GameObject.Find("theme_office/medium"));
+		Assert.Equal(Vector3.one * Settings.ballStartupScale["top3"], ball.transform.localScale);
+		Assert.Same(Get<ControllerGame>("GameController"), ball.GetComponent<BallController>().gameController);
+		Assert.Equal(0f, ball.GetComponent<ConstantForce>().force.x);
+
+		Swipe();
+		Assert.NotEqual(Vector3.zero, ball.rigidbody.velocity);
+		Engine.Hit(ball, Find("Base"));
+		Assert.Equal("1", Score());
+		Assert.Equal(4, PlayerPrefs.GetInt("hi_level_gym_2"));
+		Assert.True(Said("sound: sert_top_iceriye_plastik"));
+
+		Engine.Wait(2.1f);
+		Swipe();
+		Engine.Hit(ball, Find("wall"));
+		Assert.Equal("0", Score());
+		Assert.True(Said("sound: sert_top_disariya"));
+	}
+
+	[Fact]
+	public void OnAFirstVisitTimeAttackShowsTheTutorialNotTheBannerAndPlaysSilentlyWithSoundOff()
+	{
+		PlayerPrefs.SetString("ball", "top1");
+		PlayerPrefs.SetString("theme", "office");
+		PlayerPrefs.SetInt("sound", 0);
+		Engine.Load("TimeAttack");
+		Engine.Wait(2.5f);
+		var ball = Find("top1");
+
+		Assert.True(Said("animation: phase_1 tutorial_a_1"));
+		Assert.False(Said("ad: banner shown"));
+		Swipe();
+		Engine.Hit(ball, Find("Base"));
+		Engine.Wait(2.1f);
+		Swipe();
+		Engine.Hit(ball, Find("Base"));
+		Assert.Equal("2", Score());
+		Assert.DoesNotContain(Engine.lines, l => l.StartsWith("sound:"));
+	}
+
+	[Fact]
+	public void TimeAttackCountsItsOwnStreakStampsOnceAfterAFailWhistlesPastFiveAndUnlocksTheNextLevel()
+	{
+		PlayerPrefs.SetInt("hi_level_office_0", 1);
+		Open("top1", "office", 0, 1);
+		var ta = Get<TimeAttackControllerGame>("GameController");
+
+		ta.LevelFail(true);
+		for (int i = 0; i < 6; i++)
+		{
+			Engine.Wait(2.1f);
+			ta.LevelSuccess();
+			ta.LevelSuccess();
+		}
+		Engine.Wait(2.1f);
+		Assert.Equal("6", Score());
+		Assert.Equal(6, PlayerPrefs.GetInt("hi_level_office_0"));
+		Assert.Equal(1, Count("sound: sound_stamp"));
+		Assert.Equal(1, Count("sound: islik"));
+		Assert.Equal(1, Count("sound: levelunlockedsound"));
+		Assert.Equal(1, PlayerPrefs.GetInt("M_2_status"));
+		Assert.Equal(6, Count("sound: kagit_iceriye"));
+
+		ta.LevelFail(false);
+		Assert.Equal("0", Score());
+		Assert.Equal(1, Count("sound: kagit_top_disariya"));
+	}
+
+	[Fact]
+	public void TimeAttackButtonsSetTheWindPlayThePillowToggleTheSoundAndEscapeLeavesForTheMenu()
+	{
+		var ball = Open("top1", "office", 0, 1);
+		var ta = Get<TimeAttackControllerGame>("GameController");
+
+		ta.secHiz(Find("hiz_7"));
+		Assert.Equal(new Vector3(7f, 0f, 0f), ball.GetComponent<ConstantForce>().force);
+		Assert.Equal(7f, ball.GetComponent<BallController>().spd);
+		ta.sescal("pillow");
+		Assert.True(Said("sound: kenar_sesler_kagit_metal"));
+
+		// ControllerGame beside it has the same message, so the button is pressed on this one alone.
+		MethodInfo click = typeof(TimeAttackControllerGame).GetMethod("OnClickListener", BindingFlags.Instance | BindingFlags.NonPublic);
+		click.Invoke(ta, new object[] { Find("SoundButton") });
+		Assert.True(PlayerPrefs.GetInt("sound") == 0 && AudioListener.pause);
+		Assert.Equal("ses_yok", Get<UISprite>("soundSprite").spriteName);
+		click.Invoke(ta, new object[] { Find("SoundButton") });
+		Assert.True(PlayerPrefs.GetInt("sound") == 1 && !AudioListener.pause);
+		Assert.Equal(2, Count("sound: sound_office (loop)"));
+
+		Engine.Key(KeyCode.Escape);
+		Assert.True(Find("screen").active);
+		Assert.Equal(1, PlayerPrefs.GetInt("showChartboost"));
+		Engine.Wait(1.1f);
+		Assert.Equal("scene: MainMenu", Engine.lines.Last(l => l.StartsWith("scene:")));
+	}
+
+	[Fact]
+	public void TABallControllerBlowsItsOwnWindAndThrowsByVelocityChangeFreeingTopSixsTeddyLater()
+	{
+		var ball = Open("top3", "office", 1, 0);
+		ball.name = "top6";
+		var limb = new GameObject("limb").AddComponent<Rigidbody>();
+		ball.AddComponent<teddy>().objeler.Add(limb.gameObject);
+		var ta = ball.AddComponent<TABallController>();
+		Engine.Wait(Engine.step);
+
+		float wind = ball.GetComponent<ConstantForce>().force.x;
+		Assert.Equal(ta.spd, wind);
+		Assert.InRange(Mathf.Abs(wind) / 14f, 1f, 5.5f);
+		Assert.Equal(wind < 0f, Find("ruzgar_sol").active);
+		Assert.Equal(Mathf.Abs(wind) / 14f, float.Parse(ta.ruzgar_hiz.text), 2);
+		Assert.True(limb.isKinematic);
+
+		Swipe();
+		float t = Settings.speedTable["office"][1], x = -0.5f * wind * t * t / 14f * 45f / 100f;
+		Vector3 target = Find("ballTarget").transform.position;
+		Assert.Equal(new Vector3(target.x + x, target.y - 13.5f + 0.5f * 9.81f * t * t, target.z) / t, ball.rigidbody.velocity);
+		Engine.Wait(0.5f);
+		Assert.True(limb.isKinematic);
+		Engine.Wait(0.12f);
+		Assert.False(limb.isKinematic);
+	}
+
+	[Fact]
+	public void TABallControllerReportsTheBinAndFailsFourSecondsAfterAContact()
+	{
+		var ball = Open("top1", "office", 0, 1);
+		ball.AddComponent<TABallController>();
+		Engine.Wait(Engine.step);
+
+		Swipe();
+		Engine.Hit(ball, Find("Base"));
+		Assert.Equal("1", Score());
+		// ControllerGame resets the ball after 2 s, which clears BallController's timer, not this one.
+		Engine.Wait(3.9f);
+		Assert.Equal("1", Score());
+		Engine.Wait(0.2f);
+		Assert.Equal("0", Score());
+	}
+}
