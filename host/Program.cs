@@ -80,6 +80,9 @@ public static class Program
 		case "enter":
 			Engine.Enter(Object(e[1]), Object(e[2]));
 			break;
+		case "add":
+			Add(Object(e[1]).AddComponent(e[2]), e);
+			break;
 		case "show":
 			Show(Object(e[1]));
 			break;
@@ -91,6 +94,18 @@ public static class Program
 		}
 	}
 
+	/// <summary>A script added to an object, as the editor would: each FIELD OBJECT pair after it sets
+	/// that public field to the object, or to its component of the field's type.</summary>
+	static void Add(Component c, string[] e)
+	{
+		for (int i = 3; i + 1 < e.Length; i += 2)
+		{
+			var f = c.GetType().GetField(e[i]);
+			var g = Object(e[i + 1]);
+			f.SetValue(c, f.FieldType == typeof(GameObject) ? (object)g : g.GetComponent(f.FieldType));
+		}
+	}
+
 	static void Show(GameObject g)
 	{
 		var label = g.GetComponent<UILabel>();
@@ -98,6 +113,6 @@ public static class Program
 		Engine.Log(g.name + ": " + (g.active ? "active" : "inactive") + " at " + g.transform.position + " scale " + g.transform.localScale
 			+ (label != null ? " text \"" + label.text + "\"" : string.Empty)
 			+ (sprite != null ? " sprite " + sprite.spriteName : string.Empty)
-			+ (g.rigidbody != null ? " velocity " + g.rigidbody.velocity : string.Empty));
+			+ (g.rigidbody != null ? " velocity " + g.rigidbody.velocity + (g.rigidbody.isKinematic ? " kinematic" : string.Empty) : string.Empty));
 	}
 }
