@@ -32,7 +32,7 @@ public class RagdollJobs : Play
 	static string Score() { return Get<UILabel>("ScoreLabel").text; }
 
 	[Fact]
-	public void ASavedToyStartsTurnedAndScaledBelowTheRoomsOwnTargetWithItsWindAndItsLimbsAtRest()
+	public void ASavedToyStartsTurnedScaledAtTheRoomsTargetWithWindAndLimbsAtRest()
 	{
 		var toy = Open("top10", "bathroom", 1);
 
@@ -47,7 +47,7 @@ public class RagdollJobs : Play
 	}
 
 	[Fact]
-	public void ASwipeWakesTheToyThrowsEveryBodyWithinNinetyAgainstTheWindAndSixSecondsLaterReplacesIt()
+	public void ASwipeThrowsEveryBodyWithinNinetyAgainstTheWindAndSixSecondsLaterANewToy()
 	{
 		var toy = Open("top10", "office", 1);
 		var far = new GameObject("far");
@@ -78,7 +78,7 @@ public class RagdollJobs : Play
 	}
 
 	[Fact]
-	public void ALimbOnTheBaseScoresAndTheToyComesBackAtTheStartAfterThePillowTookOnlyItsWind()
+	public void ThePillowTakesTheWindALimbOnBaseScoresAndANewToyStarts()
 	{
 		var toy = Open("top6", "office", 0);
 		Swipe();
@@ -160,7 +160,7 @@ public class RagdollJobs : Play
 	}
 
 	[Fact]
-	public void RagdollCharacterKeepsItsCameraBesideItsFirstChildAndAPressOrActivateRWakesEveryBody()
+	public void RagdollCharacterFollowsItsFirstChildAndAPressOrActivateRWakesAll()
 	{
 		var toy = Open("top6", "office", 0);
 		var root = Find("Root");

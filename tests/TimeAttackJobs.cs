@@ -28,7 +28,7 @@ public class TimeAttackJobs : Play
 	static string Score() { return Get<UILabel>("ScoreLabel").text; }
 
 	[Fact]
-	public void TimeAttackPlaysTheSavedBallInTheOfficeOnMediumWithoutWindAndControllerGameScoresIt()
+	public void TimeAttackPlaysTheSavedBallOnOfficeMediumWithoutWindScoredByControllerGame()
 	{
 		PlayerPrefs.SetInt("hi_level_gym_2", 4);
 		var ball = Open("top3", "gym", 2, 1);
@@ -57,7 +57,7 @@ public class TimeAttackJobs : Play
 	}
 
 	[Fact]
-	public void OnAFirstVisitTimeAttackShowsTheTutorialNotTheBannerAndPlaysSilentlyWithSoundOff()
+	public void AFirstVisitShowsTheTutorialNoBannerAndPlaysSilentlyWithSoundOff()
 	{
 		PlayerPrefs.SetString("ball", "top1");
 		PlayerPrefs.SetString("theme", "office");
@@ -78,7 +78,7 @@ public class TimeAttackJobs : Play
 	}
 
 	[Fact]
-	public void TimeAttackCountsItsOwnStreakStampsOnceAfterAFailWhistlesPastFiveAndUnlocksTheNextLevel()
+	public void ItsOwnStreakStampsOnceAfterAFailWhistlesPastFiveAndUnlocks()
 	{
 		PlayerPrefs.SetInt("hi_level_office_0", 1);
 		Open("top1", "office", 0, 1);
@@ -106,7 +106,7 @@ public class TimeAttackJobs : Play
 	}
 
 	[Fact]
-	public void TimeAttackButtonsSetTheWindPlayThePillowToggleTheSoundAndEscapeLeavesForTheMenu()
+	public void ItsButtonsSetWindPlayPillowToggleSoundAndEscapeLeaves()
 	{
 		var ball = Open("top1", "office", 0, 1);
 		var ta = Get<TimeAttackControllerGame>("GameController");
@@ -134,7 +134,7 @@ public class TimeAttackJobs : Play
 	}
 
 	[Fact]
-	public void TABallControllerBlowsItsOwnWindAndThrowsByVelocityChangeFreeingTopSixsTeddyLater()
+	public void TABallControllerBlowsItsOwnWindThrowsByVelocityChangeAndFreesTheTeddy()
 	{
 		var ball = Open("top3", "office", 1, 0);
 		ball.name = "top6";
@@ -161,7 +161,7 @@ public class TimeAttackJobs : Play
 	}
 
 	[Fact]
-	public void TABallControllerReportsTheBinAndFailsFourSecondsAfterAContact()
+	public void TABallControllerScoresTheBinAndFailsFourSecondsAfterAContact()
 	{
 		var ball = Open("top1", "office", 0, 1);
 		ball.AddComponent<TABallController>();
