@@ -81,6 +81,9 @@ public static class Program
 		case "enter":
 			Engine.Enter(Object(e[1]), Object(e[2]));
 			break;
+		case "add":
+			Add(Object(e[1]).AddComponent(e[2]), e);
+			break;
 		case "show":
 			Show(Object(e[1]));
 			break;
@@ -92,6 +95,18 @@ public static class Program
 		}
 	}
 
+	/// <summary>A script added to an object, as the editor would: each FIELD OBJECT pair after it sets
+	/// that public field to the object, or to its component of the field's type.</summary>
+	static void Add(Component c, string[] e)
+	{
+		for (int i = 3; i + 1 < e.Length; i += 2)
+		{
+			var f = c.GetType().GetField(e[i]);
+			var g = Object(e[i + 1]);
+			f.SetValue(c, f.FieldType == typeof(GameObject) ? (object)g : g.GetComponent(f.FieldType));
+		}
+	}
+
 	static void Show(GameObject g)
 	{
 		var label = g.GetComponent<UILabel>();
@@ -100,6 +115,6 @@ public static class Program
 			+ (label != null ? " text \"" + label.text + "\"" : string.Empty)
 			+ (sprite != null ? " sprite " + sprite.spriteName : string.Empty)
 			+ (g.renderer != null && g.renderer.material.mainTexture != null ? " texture " + g.renderer.material.mainTexture.name + (g.renderer.enabled ? string.Empty : " (hidden)") : string.Empty)
-			+ (g.rigidbody != null ? " velocity " + g.rigidbody.velocity : string.Empty));
+			+ (g.rigidbody != null ? " velocity " + g.rigidbody.velocity + (g.rigidbody.isKinematic ? " kinematic" : string.Empty) : string.Empty));
 	}
 }
