@@ -442,6 +442,8 @@ public class TimeAttackControllerGame : MonoBehaviour
 		game.ball = ball;
 		game.ballTarget = ballTarget;
 		game.ballStartPoint = ballStartPoint;
+		game.ballStartP = ballStartP;
+		game.haveRagdoll = ballController.haveRagdoll;
 		game.triggerBase = bucket.transform.Find("Base").gameObject;
 		game.bestScore = bestScore;
 		game.ld = ld;

@@ -57,6 +57,24 @@ public class TimeAttackJobs : Play
 	}
 
 	[Fact]
+	public void ATimeAttackToyScoresFailsAndComesBackAtTheStart()
+	{
+		var toy = Open("top6", "office", 1, 1);
+		Swipe();
+		Engine.Enter(Find("pillow"), Find("Head"));
+		Assert.Equal(1f, Find("Head").rigidbody.mass);
+		Engine.Hit(Find("Head"), Find("Base"));
+		Assert.Equal("1", Score());
+		Engine.Wait(2.6f);
+		Assert.True(toy == null);
+		Assert.Equal(new Vector3(0f, 13.5f, 0f), Find("top6").transform.position);
+
+		Swipe();
+		Engine.Hit(Find("Head"), Find("wall"));
+		Assert.Equal("0", Score());
+	}
+
+	[Fact]
 	public void AFirstVisitShowsTheTutorialNoBannerAndPlaysSilentlyWithSoundOff()
 	{
 		PlayerPrefs.SetString("ball", "top1");
