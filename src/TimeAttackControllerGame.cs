@@ -444,6 +444,7 @@ public class TimeAttackControllerGame : MonoBehaviour
 		game.ballStartPoint = ballStartPoint;
 		game.ballStartP = ballStartP;
 		game.haveRagdoll = ballController.haveRagdoll;
+		game.tutorialmode = tutorialmode;
 		game.triggerBase = bucket.transform.Find("Base").gameObject;
 		game.bestScore = bestScore;
 		game.ld = ld;

@@ -75,7 +75,7 @@ public class TimeAttackJobs : Play
 	}
 
 	[Fact]
-	public void AFirstVisitShowsTheTutorialNoBannerAndPlaysSilentlyWithSoundOff()
+	public void AFirstVisitShowsTheTutorialTakingNoThrowNoBannerAndPlaysSilentlyWithSoundOff()
 	{
 		PlayerPrefs.SetString("ball", "top1");
 		PlayerPrefs.SetString("theme", "office");
@@ -87,6 +87,11 @@ public class TimeAttackJobs : Play
 		Assert.True(Said("animation: phase_1 tutorial_a_1"));
 		Assert.False(Said("ad: banner shown"));
 		Swipe();
+		Assert.True(ball.rigidbody.isKinematic);
+		Send("tutorial", "skip");
+		Engine.Wait(0.52f);
+		Swipe();
+		Assert.False(ball.rigidbody.isKinematic);
 		Engine.Hit(ball, Find("Base"));
 		Engine.Wait(2.1f);
 		Swipe();
