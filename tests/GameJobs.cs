@@ -20,19 +20,11 @@ public class GameJobs : Play
 		ball = game.ball;
 	}
 
-	static void Swipe(float x1, float y1, float x2, float y2)
-	{
-		Engine.Press(new Vector3(x1, y1, 0f), true, false);
-		Engine.Press(new Vector3(x2, y2, 0f), false, true);
-	}
-
-	void Score()
+	void ScoreOnce()
 	{
 		Engine.Hit(ball, Find("Base"));
 		Engine.Wait(2.1f);
 	}
-
-	static int Count(string line) { return Engine.lines.Count(l => l == line); }
 
 	[Fact]
 	public void TheGameStartsTheChosenRoomWithTheSavedBallAtItsStart()
@@ -169,7 +161,7 @@ public class GameJobs : Play
 		Assert.True(ball.renderer.enabled);
 		Assert.True(ball.rigidbody.isKinematic);
 
-		Score();
+		ScoreOnce();
 		Assert.Equal("2", game.bestScoreLabel.text);
 		Assert.True(game.highScorePane.active);
 		Assert.Contains("animation: highScorePane highscore", Engine.lines);
@@ -177,7 +169,7 @@ public class GameJobs : Play
 		Assert.Contains("sound: sound_stamp", Engine.lines);
 		Assert.Equal(0, PlayerPrefs.GetInt("M_2_status"));
 
-		Score();
+		ScoreOnce();
 		Assert.Equal(1, PlayerPrefs.GetInt("M_2_status"));
 		Assert.Equal(1, Count("animation: levelUp LevelUnlocked_in"));
 		Assert.Equal(1, Count("sound: levelunlockedsound"));
@@ -191,13 +183,13 @@ public class GameJobs : Play
 	{
 		PlayerPrefs.SetInt("hi_level_office_2", 5);
 		Start("top4", "office", 2);
-		for (int i = 0; i < 6; i++) Score();
+		for (int i = 0; i < 6; i++) ScoreOnce();
 		Assert.Equal(1, Count("sound: islik"));
 		Assert.Equal(1, Count("animation: highScorePane highscore"));
 
 		Engine.Hit(ball, Find("wall"));
 		Engine.Wait(2.1f);
-		for (int i = 0; i < 7; i++) Score();
+		for (int i = 0; i < 7; i++) ScoreOnce();
 		Assert.Equal(7, PlayerPrefs.GetInt("hi_level_office_2"));
 		Assert.Equal(2, Count("animation: highScorePane highscore"));
 		Assert.Equal(1, Count("sound: islik"));
@@ -207,9 +199,9 @@ public class GameJobs : Play
 	public void TheSuccessSoundFitsTheBallAndTheRoom()
 	{
 		Start("top2", "gym");
-		Score();
+		ScoreOnce();
 		Start("top2", "hospital");
-		Score();
+		ScoreOnce();
 		Assert.Equal(new[] { "sound: sert_top_iceriye_plastik", "sound: sert_top_iceriye_metal" }, Engine.lines.Where(l => l.StartsWith("sound: sert_top_iceriye")));
 	}
 
@@ -217,7 +209,7 @@ public class GameJobs : Play
 	public void AMissEndsTheStreakKeepsTheBestAndResetsTheBall()
 	{
 		Start("top1");
-		Score();
+		ScoreOnce();
 		Engine.Hit(ball, Find("wall_left"));
 		Assert.Equal("0", game.scoreLabel.text);
 		Assert.Equal("1", game.bestScoreLabel.text);
@@ -235,7 +227,7 @@ public class GameJobs : Play
 	public void AContactThatDecidesNothingFailsSilentlyFourSecondsLater()
 	{
 		Start("top5");
-		Score();
+		ScoreOnce();
 		var rim = new GameObject("rim");
 		rim.AddComponent<BoxCollider>();
 		Engine.Hit(ball, rim);

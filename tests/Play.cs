@@ -43,5 +43,16 @@ public abstract class Play : IDisposable
 
 	protected static bool Said(string text) { return Engine.lines.Any(l => l.Contains(text)); }
 
+	protected static int Count(string line) { return Engine.lines.Count(l => l == line); }
+
+	protected static string Score() { return Get<UILabel>("ScoreLabel").text; }
+
+	/// <summary>The mouse down at the first point for a frame, then up at the second.</summary>
+	protected static void Swipe(float x1 = 240f, float y1 = 100f, float x2 = 240f, float y2 = 400f)
+	{
+		Engine.Press(new Vector3(x1, y1, 0f), true, false);
+		Engine.Press(new Vector3(x2, y2, 0f), false, true);
+	}
+
 	protected static void Send(string target, string method, object value = null) { Engine.Send(Find(target), method, value); }
 }

@@ -17,19 +17,11 @@ public class RagdollJobs : Play
 		return Find(toy);
 	}
 
-	static void Swipe()
-	{
-		Engine.Press(new Vector3(240f, 100f, 0f), true, false);
-		Engine.Press(new Vector3(240f, 400f, 0f), false, true);
-	}
-
 	static List<Rigidbody> Bodies(GameObject toy) { return toy.GetComponent<BallController>().joints.Select(j => j.rigidbody).ToList(); }
 
 	static bool Calm(GameObject toy) { return Bodies(toy).All(b => b.isKinematic && !b.useGravity); }
 
 	static bool Woken(GameObject toy) { return Bodies(toy).All(b => !b.isKinematic); }
-
-	static string Score() { return Get<UILabel>("ScoreLabel").text; }
 
 	[Fact]
 	public void ASavedToyStartsTurnedScaledAtTheRoomsTargetWithWindAndLimbsAtRest()

@@ -17,16 +17,6 @@ public class TimeAttackJobs : Play
 		return Find(ball);
 	}
 
-	static void Swipe()
-	{
-		Engine.Press(new Vector3(240f, 100f, 0f), true, false);
-		Engine.Press(new Vector3(240f, 400f, 0f), false, true);
-	}
-
-	static int Count(string line) { return Engine.lines.Count(l => l == line); }
-
-	static string Score() { return Get<UILabel>("ScoreLabel").text; }
-
 	[Fact]
 	public void TimeAttackPlaysTheSavedBallOnOfficeMediumWithoutWindScoredByControllerGame()
 	{
