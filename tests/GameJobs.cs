@@ -9,15 +9,8 @@ public class GameJobs : Play
 
 	void Start(string ballName, string theme = "office", int difficulty = 0, string scene = "Game", int tutorialDone = 1)
 	{
-		PlayerPrefs.SetString("ball", ballName);
-		PlayerPrefs.SetString("theme", theme);
-		PlayerPrefs.SetInt("levelDificulty", difficulty);
-		PlayerPrefs.SetInt("tutorialmode", tutorialDone);
-		PlayerPrefs.SetInt("sound", 1);
-		Engine.Load(scene);
-		Engine.Wait(0.1f);
+		ball = Open(scene, ballName, theme, difficulty, 1, tutorialDone);
 		game = Get<ControllerGame>("GameController");
-		ball = game.ball;
 	}
 
 	void ScoreOnce()

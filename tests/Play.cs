@@ -47,6 +47,20 @@ public abstract class Play : IDisposable
 
 	protected static string Score() { return Get<UILabel>("ScoreLabel").text; }
 
+	/// <summary>Loads a play scene with these prefs saved, the tutorial seen unless told, and returns
+	/// the ball.</summary>
+	protected static GameObject Open(string scene, string ball, string theme = "office", int difficulty = 0, int sound = 1, int tutorialDone = 1)
+	{
+		PlayerPrefs.SetString("ball", ball);
+		PlayerPrefs.SetString("theme", theme);
+		PlayerPrefs.SetInt("levelDificulty", difficulty);
+		PlayerPrefs.SetInt("sound", sound);
+		PlayerPrefs.SetInt("tutorialmode", tutorialDone);
+		Engine.Load(scene);
+		Engine.Wait(0.1f);
+		return Find(ball);
+	}
+
 	/// <summary>The mouse down at the first point for a frame, then up at the second.</summary>
 	protected static void Swipe(float x1 = 240f, float y1 = 100f, float x2 = 240f, float y2 = 400f)
 	{

@@ -5,18 +5,6 @@ using Xunit;
 
 public class RagdollJobs : Play
 {
-	static GameObject Open(string toy, string theme, int difficulty)
-	{
-		PlayerPrefs.SetString("ball", toy);
-		PlayerPrefs.SetString("theme", theme);
-		PlayerPrefs.SetInt("levelDificulty", difficulty);
-		PlayerPrefs.SetInt("sound", 1);
-		PlayerPrefs.SetInt("tutorialmode", 1);
-		Engine.Load("Game");
-		Engine.Wait(0.1f);
-		return Find(toy);
-	}
-
 	static List<Rigidbody> Bodies(GameObject toy) { return toy.GetComponent<BallController>().joints.Select(j => j.rigidbody).ToList(); }
 
 	static bool Calm(GameObject toy) { return Bodies(toy).All(b => b.isKinematic && !b.useGravity); }
@@ -26,7 +14,7 @@ public class RagdollJobs : Play
 	[Fact]
 	public void ASavedToyStartsTurnedScaledAtTheRoomsTargetWithWindAndLimbsAtRest()
 	{
-		var toy = Open("top10", "bathroom", 1);
+		var toy = Open("Game", "top10", "bathroom", 1);
 
 		Assert.Equal(Vector3.one * Settings.ballStartupScale["top10"], toy.transform.localScale);
 		Assert.Equal(-Vector3.forward, toy.transform.forward);
@@ -41,7 +29,7 @@ public class RagdollJobs : Play
 	[Fact]
 	public void ASwipeThrowsEveryBodyWithinNinetyAgainstTheWindAndSixSecondsLaterANewToy()
 	{
-		var toy = Open("top10", "office", 1);
+		var toy = Open("Game", "top10", "office", 1);
 		var far = new GameObject("far");
 		far.AddComponent<BoxCollider>();
 		far.AddComponent<Rigidbody>();
@@ -72,7 +60,7 @@ public class RagdollJobs : Play
 	[Fact]
 	public void ThePillowTakesTheWindALimbOnBaseScoresAndANewToyStarts()
 	{
-		var toy = Open("top6", "office", 0);
+		var toy = Open("Game", "top6", "office", 0);
 		Swipe();
 		var head = Find("Head");
 		Vector3 flight = head.rigidbody.velocity;
@@ -101,7 +89,7 @@ public class RagdollJobs : Play
 	[Fact]
 	public void LimbsOnTheWallsFailWithOneSoundAndTheToyComesBack()
 	{
-		Open("top6", "office", 0);
+		Open("Game", "top6", "office", 0);
 		Swipe();
 		Engine.Hit(Find("Head"), Find("Base"));
 		Engine.Wait(2.6f);
@@ -121,7 +109,7 @@ public class RagdollJobs : Play
 	[Fact]
 	public void RagdollMessagesHideShowWakeAndCalmTheToy()
 	{
-		var toy = Open("top6", "office", 0);
+		var toy = Open("Game", "top6", "office", 0);
 		var skin = Find("Root").GetComponent<SkinnedMeshRenderer>();
 
 		Engine.Send(toy, "hideRagdoll", null);
@@ -154,7 +142,7 @@ public class RagdollJobs : Play
 	[Fact]
 	public void RagdollCharacterFollowsItsFirstChildAndAPressOrActivateRWakesAll()
 	{
-		var toy = Open("top6", "office", 0);
+		var toy = Open("Game", "top6", "office", 0);
 		var root = Find("Root");
 		root.transform.localPosition = new Vector3(1f, 2f, 3f);
 		var character = toy.AddComponent<RagdollCharacter>();

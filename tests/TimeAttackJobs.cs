@@ -5,23 +5,11 @@ using Xunit;
 
 public class TimeAttackJobs : Play
 {
-	static GameObject Open(string ball, string theme, int difficulty, int sound)
-	{
-		PlayerPrefs.SetString("ball", ball);
-		PlayerPrefs.SetString("theme", theme);
-		PlayerPrefs.SetInt("levelDificulty", difficulty);
-		PlayerPrefs.SetInt("sound", sound);
-		PlayerPrefs.SetInt("tutorialmode", 1);
-		Engine.Load("TimeAttack");
-		Engine.Wait(0.1f);
-		return Find(ball);
-	}
-
 	[Fact]
 	public void TimeAttackPlaysTheSavedBallOnOfficeMediumWithoutWindScoredByControllerGame()
 	{
 		PlayerPrefs.SetInt("hi_level_gym_2", 4);
-		var ball = Open("top3", "gym", 2, 1);
+		var ball = Open("TimeAttack", "top3", "gym", 2, 1);
 
 		Assert.True(Said("ad: banner shown") && Said("sound: sound_gym (loop)"));
 		Assert.Equal("4", Get<UILabel>("BestScoreLabel").text);
@@ -49,7 +37,7 @@ public class TimeAttackJobs : Play
 	[Fact]
 	public void ATimeAttackToyScoresFailsAndComesBackAtTheStart()
 	{
-		var toy = Open("top6", "office", 1, 1);
+		var toy = Open("TimeAttack", "top6", "office", 1, 1);
 		Swipe();
 		Engine.Enter(Find("pillow"), Find("Head"));
 		Assert.Equal(1f, Find("Head").rigidbody.mass);
@@ -94,7 +82,7 @@ public class TimeAttackJobs : Play
 	public void ItsOwnStreakStampsOnceAfterAFailWhistlesPastFiveAndUnlocks()
 	{
 		PlayerPrefs.SetInt("hi_level_office_0", 1);
-		Open("top1", "office", 0, 1);
+		Open("TimeAttack", "top1", "office", 0, 1);
 		var ta = Get<TimeAttackControllerGame>("GameController");
 
 		ta.LevelFail(true);
@@ -121,7 +109,7 @@ public class TimeAttackJobs : Play
 	[Fact]
 	public void ItsButtonsSetWindPlayPillowToggleSoundAndEscapeLeaves()
 	{
-		var ball = Open("top1", "office", 0, 1);
+		var ball = Open("TimeAttack", "top1", "office", 0, 1);
 		var ta = Get<TimeAttackControllerGame>("GameController");
 
 		ta.secHiz(Find("hiz_7"));
@@ -149,7 +137,7 @@ public class TimeAttackJobs : Play
 	[Fact]
 	public void TABallControllerBlowsItsOwnWindThrowsByVelocityChangeAndFreesTheTeddy()
 	{
-		var ball = Open("top3", "office", 1, 0);
+		var ball = Open("TimeAttack", "top3", "office", 1, 0);
 		ball.name = "top6";
 		var limb = new GameObject("limb").AddComponent<Rigidbody>();
 		ball.AddComponent<teddy>().objeler.Add(limb.gameObject);
@@ -176,7 +164,7 @@ public class TimeAttackJobs : Play
 	[Fact]
 	public void TABallControllerScoresTheBinAndFailsFourSecondsAfterAContact()
 	{
-		var ball = Open("top1", "office", 0, 1);
+		var ball = Open("TimeAttack", "top1", "office", 0, 1);
 		ball.AddComponent<TABallController>();
 		Engine.Wait(Engine.step);
 
