@@ -59,8 +59,14 @@ public static class Layouts
 			if (f.FieldType == typeof(AudioClip)) f.SetValue(c, new AudioClip { name = f.Name });
 			if (f.FieldType == typeof(List<AudioClip>)) f.SetValue(c, new List<AudioClip> { new AudioClip { name = f.Name }, new AudioClip { name = f.Name } });
 			if (!parts.TryGetValue(f.Name, out g)) continue;
-			f.SetValue(c, f.FieldType == typeof(GameObject) ? (object)g : g.GetComponent(f.FieldType));
+			Set(c, f, g);
 		}
+	}
+
+	/// <summary>A field set to the object, or to its component of the field's type.</summary>
+	public static void Set(Component c, FieldInfo f, GameObject g)
+	{
+		f.SetValue(c, f.FieldType == typeof(GameObject) ? (object)g : g.GetComponent(f.FieldType));
 	}
 
 	static void Common()

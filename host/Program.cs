@@ -99,12 +99,7 @@ public static class Program
 	/// that public field to the object, or to its component of the field's type.</summary>
 	static void Add(Component c, string[] e)
 	{
-		for (int i = 3; i + 1 < e.Length; i += 2)
-		{
-			var f = c.GetType().GetField(e[i]);
-			var g = Object(e[i + 1]);
-			f.SetValue(c, f.FieldType == typeof(GameObject) ? (object)g : g.GetComponent(f.FieldType));
-		}
+		for (int i = 3; i + 1 < e.Length; i += 2) Layouts.Set(c, c.GetType().GetField(e[i]), Object(e[i + 1]));
 	}
 
 	static void Show(GameObject g)
