@@ -290,13 +290,15 @@ public static class Layouts
 		return ball;
 	}
 
-	/// <summary>A ragdoll toy: BallController and Ragdoll at the top, its Root bone first with the
+	/// <summary>A ragdoll toy: BallController, Ragdoll, a body and a wind at the top, its Root bone first with the
 	/// wind and the skin, the other bones under it.</summary>
 	static GameObject Toy(string name)
 	{
 		var toy = Node(name, null);
 		var controller = toy.AddComponent<BallController>();
 		var ragdoll = toy.AddComponent<Ragdoll>();
+		toy.AddComponent<Rigidbody>();
+		toy.AddComponent<ConstantForce>();
 		ragdoll.root = Node("Root", toy);
 		ragdoll.root.AddComponent<ConstantForce>();
 		ragdoll.root.AddComponent<SkinnedMeshRenderer>();

@@ -599,7 +599,7 @@ public class ControllerGame : MonoBehaviour {
 	
 	void OnClickListener (GameObject g)
 	{ 				
-		if (   g.transform.name.Equals("SoundButton"))
+		if (   !timeatackmode && g.transform.name.Equals("SoundButton"))
 		{	
 			// The toggle does nothing until the "sound" key has been written once.
 			if(PlayerPrefs.HasKey("sound")){
@@ -842,7 +842,7 @@ public class ControllerGame : MonoBehaviour {
 	/// </summary>
 	void resetBall(){
 		if(!haveRagdoll)
-	ballController.resetBall();
+	ballController.SendMessage("resetBall");
 		scoreUpdated= false;
 	}
 	

@@ -124,6 +124,7 @@ namespace UnityEngine
 		public Animation animation { get { return owner.animation; } }
 		public AudioSource audio { get { return owner.audio; } }
 		public Collider collider { get { return owner.collider; } }
+		public void SendMessage(string methodName) { owner.SendMessage(methodName, null); }
 	}
 
 	public class Behaviour : Component

@@ -24,6 +24,10 @@ public class RagdollJobs : Play
 		Assert.Equal(new Vector3(wind / 7f, 0f, 0f), Find("Root").GetComponent<ConstantForce>().force);
 		Assert.Equal(5f, Find("Root").GetComponent<ConstantForce>().torque.x);
 		Assert.True(Calm(toy));
+
+		Send("GameController", "secHiz", Find("hiz_3"));
+		Assert.Equal(new Vector3(3f, 0f, 0f), toy.GetComponent<ConstantForce>().force);
+		Assert.Equal(3f, toy.GetComponent<BallController>().spd);
 	}
 
 	[Fact]

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -118,12 +117,12 @@ public class TimeAttackJobs : Play
 		ta.sescal("pillow");
 		Assert.True(Said("sound: kenar_sesler_kagit_metal"));
 
-		// ControllerGame beside it has the same message, so the button is pressed on this one alone.
-		MethodInfo click = typeof(TimeAttackControllerGame).GetMethod("OnClickListener", BindingFlags.Instance | BindingFlags.NonPublic);
-		click.Invoke(ta, new object[] { Find("SoundButton") });
+		Send("GameController", "OnClickListener", Find("SoundButton"));
 		Assert.True(PlayerPrefs.GetInt("sound") == 0 && AudioListener.pause);
 		Assert.Equal("ses_yok", Get<UISprite>("soundSprite").spriteName);
-		click.Invoke(ta, new object[] { Find("SoundButton") });
+		Engine.Wait(1f);
+		Send("GameController", "OnClickListener", Find("SoundButton"));
+		Assert.Equal("ses_var", Get<UISprite>("soundSprite").spriteName);
 		Assert.True(PlayerPrefs.GetInt("sound") == 1 && !AudioListener.pause);
 		Assert.Equal(2, Count("sound: sound_office (loop)"));
 
@@ -137,41 +136,49 @@ public class TimeAttackJobs : Play
 	[Fact]
 	public void TABallControllerBlowsItsOwnWindThrowsByVelocityChangeAndFreesTheTeddy()
 	{
-		var ball = Open("TimeAttack", "top3", "office", 1, 0);
-		ball.name = "top6";
-		var limb = new GameObject("limb").AddComponent<Rigidbody>();
-		ball.AddComponent<teddy>().objeler.Add(limb.gameObject);
-		var ta = ball.AddComponent<TABallController>();
+		var toy = Open("TimeAttack", "top6", "office", 1, 0);
+		var ta = toy.AddComponent<TABallController>();
 		Engine.Wait(Engine.step);
 
-		float wind = ball.GetComponent<ConstantForce>().force.x;
+		float wind = toy.GetComponent<ConstantForce>().force.x;
 		Assert.Equal(ta.spd, wind);
-		Assert.InRange(Mathf.Abs(wind) / 14f, 1f, 5.5f);
+		Assert.InRange(Mathf.Abs(wind) / 32f, 1f, 5.5f);
 		Assert.Equal(wind < 0f, Find("ruzgar_sol").active);
-		Assert.Equal(Mathf.Abs(wind) / 14f, float.Parse(ta.ruzgar_hiz.text), 2);
-		Assert.True(limb.isKinematic);
+		Assert.Equal(Mathf.Abs(wind) / 32f, float.Parse(ta.ruzgar_hiz.text), 2);
+		Assert.True(Find("Head").rigidbody.isKinematic);
 
 		Swipe();
-		float t = Settings.speedTable["office"][1], x = -0.5f * wind * t * t / 14f * 45f / 100f;
+		float t = Settings.speedTable["office"][1], x = -0.5f * wind * t * t / 32f * 45f / 100f;
 		Vector3 target = Find("ballTarget").transform.position;
-		Assert.Equal(new Vector3(target.x + x, target.y - 13.5f + 0.5f * 9.81f * t * t, target.z) / t, ball.rigidbody.velocity);
-		Engine.Wait(0.5f);
-		Assert.True(limb.isKinematic);
-		Engine.Wait(0.12f);
-		Assert.False(limb.isKinematic);
+		Assert.Equal(new Vector3(target.x + x, target.y - 13.5f + 0.5f * 9.81f * t * t, target.z) / t, toy.rigidbody.velocity);
+		Engine.Wait(0.62f);
+		Assert.All(toy.GetComponent<teddy>().objeler, o => Assert.False(o.rigidbody.isKinematic));
+
+		Send("GameController", "secHiz", Find("hiz_3"));
+		Assert.Equal(new Vector3(3f, 0f, 0f), toy.GetComponent<ConstantForce>().force);
 	}
 
 	[Fact]
-	public void TABallControllerScoresTheBinAndFailsFourSecondsAfterAContact()
+	public void TABallControllerScoresTheBinTakesTheNextThrowAndFailsFourSecondsAfterAContact()
 	{
-		var ball = Open("TimeAttack", "top1", "office", 0, 1);
+		var ball = Open("TimeAttack", "top3", "office", 0, 1);
 		ball.AddComponent<TABallController>();
 		Engine.Wait(Engine.step);
 
 		Swipe();
+		float up = ball.rigidbody.velocity.y;
 		Engine.Hit(ball, Find("Base"));
 		Assert.Equal("1", Score());
-		// ControllerGame resets the ball after 2 s, which clears BallController's timer, not this one.
+		Engine.Wait(4.2f);
+		Assert.Equal("1", Score());
+		Assert.False(Said("level fail"));
+
+		// BallController alone throws by impulse, a tenth of that speed for top3.
+		Swipe();
+		Assert.Equal(up, ball.rigidbody.velocity.y);
+		var shelf = new GameObject("shelf");
+		shelf.AddComponent<BoxCollider>();
+		Engine.Hit(ball, shelf);
 		Engine.Wait(3.9f);
 		Assert.Equal("1", Score());
 		Engine.Wait(0.2f);
