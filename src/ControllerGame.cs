@@ -161,8 +161,8 @@ public class ControllerGame : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Adds a new AudioSource on every call and starts it at once; sources are never removed, so
-	/// each call, including every fan replay, leaves one more component on this object.
+	/// Adds a new AudioSource on every call and starts it at once; one that does not loop is removed
+	/// once its clip has played.
 	/// </summary>
 	void AddAudio( AudioClip clip, bool loop, bool playAwake, float vol ) {
 		transform.gameObject.AddComponent< AudioSource >();
@@ -174,6 +174,7 @@ public class ControllerGame : MonoBehaviour {
 		newAudio.playOnAwake = playAwake;
 		newAudio.volume = vol;
 		newAudio.Play();
+		if(!loop) Destroy(newAudio, clip.length);
 	}
 	void _invokeBathroomFanSound(){
 		if(PlayerPrefs.GetInt("sound")==1){
@@ -607,13 +608,15 @@ public class ControllerGame : MonoBehaviour {
 					PlayerPrefs.SetInt("sound",0);
 					soundButtonSprite.spriteName="ses_yok";
 					AudioListener.pause = true;
+					foreach(AudioSource a in GetComponents<AudioSource>()) if(a.loop) Destroy(a);
+					CancelInvoke("_invokeBathroomFanSound");
 				}
 				else{
 					PlayerPrefs.SetInt("sound",1);
 					soundButtonSprite.spriteName="ses_var";
 					AudioListener.pause = false;
-					// Turning sound back on calls prepareAudio again, which adds another ambience
-					// source on top of any left from earlier.
+					// Turning sound back on calls prepareAudio again, which starts the ambience and
+					// fan that turning it off released.
 					prepareAudio();
 				}
 			}

@@ -432,15 +432,15 @@ public class ControllerMainMenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Stores the theme, difficulty and previous difficulty label for buttons M_1 to M_12. The name
-	/// must contain '_' or array[1] throws.
+	/// Stores the theme, difficulty and previous difficulty label for buttons M_1 to M_12; a Custom
+	/// button, whose name holds no '_', is only kept as the last selected theme.
 	/// </summary>
 	public void setTheme(GameObject ga)
 	{
 		disableAnimationRunnable = true;
 		string[] array = ga.transform.name.Split('_');
 		int result = 0;
-		int.TryParse(array[1], out result);
+		int.TryParse(array[array.Length - 1], out result);
 		if (!ga.transform.name.StartsWith("Custom"))
 		{
 			string[] array2 = ga.transform.name.Split('_');

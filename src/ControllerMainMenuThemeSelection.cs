@@ -231,8 +231,8 @@ public class ControllerMainMenuThemeSelection : MonoBehaviour
 				{
 					Vector3 vector = base.transform.GetComponent<BoxCollider>().size;
 					base.transform.GetComponent<BoxCollider>().size = new Vector3(vector.x, 199.3f, vector.z);
-					Vector3 vector2 = base.transform.GetComponent<BoxCollider>().transform.localPosition;
-					base.transform.GetComponent<BoxCollider>().transform.localPosition = new Vector3(vector2.x, -19.8f, vector2.z);
+					Vector3 vector2 = base.transform.GetComponent<BoxCollider>().center;
+					base.transform.GetComponent<BoxCollider>().center = new Vector3(vector2.x, -19.8f, vector2.z);
 				}
 				scale = 1.1f;
 				YyY = 0f;
@@ -256,7 +256,7 @@ public class ControllerMainMenuThemeSelection : MonoBehaviour
 							}
 							string[] array = text.Split('_');
 							int result = 0;
-							int.TryParse(array[1], out result);
+							int.TryParse(array[array.Length - 1], out result);
 							if (result != 0)
 							{
 								mainController.lockedMessageText.text = locali.Get("reach").Replace("%1", Settings.basicActionsList[result].ToString());
@@ -291,8 +291,8 @@ public class ControllerMainMenuThemeSelection : MonoBehaviour
 				{
 					Vector3 vector3 = base.transform.GetComponent<BoxCollider>().size;
 					base.transform.GetComponent<BoxCollider>().size = new Vector3(vector3.x, 410f, vector3.z);
-					Vector3 vector4 = base.transform.GetComponent<BoxCollider>().transform.localPosition;
-					base.transform.GetComponent<BoxCollider>().transform.localPosition = new Vector3(vector4.x, -90f, vector4.z);
+					Vector3 vector4 = base.transform.GetComponent<BoxCollider>().center;
+					base.transform.GetComponent<BoxCollider>().center = new Vector3(vector4.x, -90f, vector4.z);
 				}
 			}
 			if (scale < 0.6f)

@@ -25,6 +25,11 @@ public class Interstitials : MonoBehaviour
 		Chartboost.didCacheInterstitialEvent += chartBoostReceived;
 	}
 
+	private void OnDisable()
+	{
+		Chartboost.didCacheInterstitialEvent -= chartBoostReceived;
+	}
+
 	private void Start()
 	{
 		UnityEngine.Object.DontDestroyOnLoad(this);

@@ -60,6 +60,7 @@ public class RagdollCharacter : MonoBehaviour
 		      if(collider.rigidbody){
 		    }}
 		hitTime = Time.time;
+		wasHit = true;
 	}
 	
 	
@@ -76,6 +77,7 @@ public class RagdollCharacter : MonoBehaviour
 	public void DeactivateRagdoll()
 	{
 		print ("DeactivateRagdoll");
+		wasHit = false;
 		object[] objs = FindObjectsOfType(typeof(Rigidbody));
 		foreach(Rigidbody r in objs){
 			r.useGravity=false;

@@ -35,7 +35,9 @@ public class RagdollCollisionPatch : MonoBehaviour {
 
     void OnCollisionEnter(Collision collision)
     {
-        if (!onemsemesin.Contains(collision.contacts[0].otherCollider.transform.name))
+        // The first hit that decides the throw sets ragdollSoundPlayedPatch, and later hits of the
+        // same toy are let go.
+        if (!onemsemesin.Contains(collision.contacts[0].otherCollider.transform.name) && !ballcontroller.ragdollSoundPlayedPatch)
         {
             // Set on the first non-bone hit; these two fields are never read in this class.
             gerisayim = true;
@@ -43,6 +45,7 @@ public class RagdollCollisionPatch : MonoBehaviour {
             timeoutzaman = Time.time + 5;
             if (collision.contacts[0].otherCollider.transform.name == "Base")
             {
+                ballcontroller.ragdollSoundPlayedPatch = true;
                 ballcontroller.gameController.LevelSuccess();
                 Invoke("reCreate", 2.5f);
             }
@@ -52,8 +55,7 @@ public class RagdollCollisionPatch : MonoBehaviour {
             if (collision.contacts[0].otherCollider.transform.name == "wall" || collision.contacts[0].otherCollider.transform.name == "wall_left" || collision.contacts[0].otherCollider.transform.name ==	"ground_base")
             {
 
-                // The flag keeps the fail sound to one play even when several limbs hit walls, but
-                // LevelFail and the recreate still run on every such hit.
+                // Only a toy's first deciding hit gets here, so the fail sound plays once a toy.
                 if (!ballcontroller.ragdollSoundPlayedPatch)
                 {
                     ballcontroller.ragdollSoundPlayedPatch = true;

@@ -233,10 +233,10 @@ public static Dictionary<int,int> basicActionsList = new Dictionary<int,int>()
 
 	public static Dictionary<string,Color> arrowColors = new Dictionary<string, Color>()
 	{
-		{"office",new Color(238,115,0)},
-		{"bathroom",new Color(238,115,0)},
-		{"gym",new Color(238,115,0)},
-		{"hospital",new Color(238,115,0)}
+		{"office",new Color(238/255f,115/255f,0)},
+		{"bathroom",new Color(238/255f,115/255f,0)},
+		{"gym",new Color(238/255f,115/255f,0)},
+		{"hospital",new Color(238/255f,115/255f,0)}
 	};
 
 	public static  Dictionary<string,List<float>> oranlar = new Dictionary<string, List<float>>(){

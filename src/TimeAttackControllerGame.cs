@@ -292,8 +292,8 @@ public class TimeAttackControllerGame : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Each call adds a new AudioSource to this object and plays it; sources are never removed, so
-	/// repeated calls, such as the bathroom fan loop or toggling sound, add more of them.
+	/// Each call adds a new AudioSource to this object and plays it; one that does not loop is
+	/// removed once its clip has played.
 	/// </summary>
 	private void AddAudio(AudioClip clip, bool loop, bool playAwake, float vol)
 	{
@@ -305,6 +305,10 @@ public class TimeAttackControllerGame : MonoBehaviour
 		audioSource.playOnAwake = playAwake;
 		audioSource.volume = vol;
 		audioSource.Play();
+		if (!loop)
+		{
+			UnityEngine.Object.Destroy(audioSource, clip.length);
+		}
 	}
 
 	/// <summary>
@@ -850,6 +854,14 @@ public class TimeAttackControllerGame : MonoBehaviour
 				PlayerPrefs.SetInt("sound", 0);
 				soundButtonSprite.spriteName = "ses_yok";
 				AudioListener.pause = true;
+				foreach (AudioSource a in GetComponents<AudioSource>())
+				{
+					if (a.loop)
+					{
+						UnityEngine.Object.Destroy(a);
+					}
+				}
+				CancelInvoke("_invokeBathroomFanSound");
 			}
 			else
 			{

@@ -1,8 +1,9 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class collider5 : MonoBehaviour {
 
-	public  Collider _other;
+	public  Queue<Collider> _other = new Queue<Collider>();
 	// Use this for initialization
 	void Start () {
 	
@@ -19,11 +20,11 @@ public class collider5 : MonoBehaviour {
 	}
 
 	void __voo(){
-		Destroy(_other.gameObject);
+		Destroy(_other.Dequeue().gameObject);
 	}
 
 	void OnTriggerEnter(Collider other) {
-		_other = other;
+		_other.Enqueue(other);
 		Invoke("__voo",0.5f);
 
 	}

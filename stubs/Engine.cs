@@ -22,7 +22,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 		static readonly Dictionary<string, Action> layouts = new Dictionary<string, Action>();
-		static readonly List<KeyValuePair<float, Action>> invokes = new List<KeyValuePair<float, Action>>();
+		static readonly List<(float at, MonoBehaviour target, string method, Action run)> invokes = new List<(float, MonoBehaviour, string, Action)>();
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly List<Object> doomed = new List<Object>();
 		static bool building;
@@ -172,9 +172,9 @@ namespace UnityEngine
 				Call(s, "Start", false);
 			}
 			foreach (MonoBehaviour s in live.Where(s => s.started && Running(s))) Call(s, "Update", false);
-			var due = invokes.Where(i => i.Key <= Time.time).OrderBy(i => i.Key).ToList();
+			var due = invokes.Where(i => i.at <= Time.time).OrderBy(i => i.at).ToList();
 			invokes.RemoveAll(due.Contains);
-			foreach (var i in due) i.Value();
+			foreach (var i in due) i.run();
 			foreach (Routine r in routines.ToList()) Resume(r);
 			if (frame != null) frame();
 			Input.down = Input.up = false;
@@ -300,10 +300,15 @@ namespace UnityEngine
 
 		internal static void Invoke(MonoBehaviour target, string method, float delay)
 		{
-			invokes.Add(new KeyValuePair<float, Action>(Time.time + delay, () =>
+			invokes.Add((Time.time + delay, target, method, () =>
 			{
 				if (!target.destroyed) Call(target, method, true);
 			}));
+		}
+
+		internal static void CancelInvoke(MonoBehaviour target, string method)
+		{
+			invokes.RemoveAll(i => ReferenceEquals(i.target, target) && i.method == method);
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator steps)
@@ -345,6 +350,8 @@ namespace UnityEngine
 		}
 
 		internal static void Destroy(Object o) { doomed.Add(o); }
+
+		internal static void Destroy(Object o, float delay) { invokes.Add((Time.time + delay, null, null, () => Destroy(o))); }
 
 		static void DestroyNow(Object o)
 		{

@@ -16,7 +16,10 @@ namespace UnityEngine
 		public void Stop() { }
 	}
 
-	public class AudioClip : Object { }
+	public class AudioClip : Object
+	{
+		public float length;
+	}
 
 	public static class AudioListener
 	{

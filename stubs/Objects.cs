@@ -33,6 +33,7 @@ namespace UnityEngine
 			return Engine.Instantiate((GameObject)original, position, rotation);
 		}
 		public static void Destroy(Object o) { Engine.Destroy(o); }
+		public static void Destroy(Object o, float t) { Engine.Destroy(o, t); }
 		public static void DontDestroyOnLoad(Object o) { Engine.Root(o).keep = true; }
 
 		/// <summary>The components of that type on active objects of the scene.</summary>
@@ -150,6 +151,7 @@ namespace UnityEngine
 		[NonSerialized] internal bool awoken, started;
 
 		public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
+		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator)Engine.Call(this, methodName, true)); }
 		public static void print(object message) { Debug.Log(message); }

@@ -59,8 +59,14 @@ public class GameJobs : Play
 		Engine.Wait(22f);
 		Assert.Equal(2, Count("sound: sound_bathroom_1"));
 		Send("GameController", "OnClickListener", Find("SoundButton"));
+		Send("GameController", "OnClickListener", Find("SoundButton"));
+		Engine.Wait(Engine.step);
+		Assert.Single(Find("GameController").GetComponents<AudioSource>(), a => a.loop);
 		Engine.Wait(22f);
-		Assert.Equal(2, Count("sound: sound_bathroom_1"));
+		Assert.Equal(3, Count("sound: sound_bathroom_1"));
+		Send("GameController", "OnClickListener", Find("SoundButton"));
+		Engine.Wait(22f);
+		Assert.Equal(3, Count("sound: sound_bathroom_1"));
 	}
 
 	[Fact]

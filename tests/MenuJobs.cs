@@ -264,6 +264,8 @@ public class MenuJobs : Play
 		Send("MenuController", "getThemeButton", Find("M_3"));
 		Send("MenuController", "didReceiveVendorId", "vendor-1");
 		Send("MenuController", "prepareCustomScenes");
+		Send("MenuController", "setTheme", Find("Custom0"));
+		Assert.Equal(0, PlayerPrefs.GetInt("themeButtonIndex"));
 
 		Assert.True(Menu().vendorIdReceived);
 		Assert.Equal(new[] { "Custom0", "Custom1", "Custom2", "Custom3" }, Enumerable.Range(0, 4).Select(i => Find("Custom" + i).name));

@@ -91,23 +91,28 @@ public class RagdollJobs : Play
 	}
 
 	[Fact]
-	public void LimbsOnTheWallsFailWithOneSoundAndTheToyComesBack()
+	public void OnlyTheFirstLimbToLandDecidesTheThrowAndTheToyComesBackOnce()
 	{
 		Open("Game", "top6", "office", 0);
 		Swipe();
 		Engine.Hit(Find("Head"), Find("Base"));
+		Engine.Hit(Find("Left_Knee"), Find("ground_base"));
 		Engine.Wait(2.6f);
 		var toy = Find("top6");
+		Assert.Equal(1, Count("createRagdoll"));
 
 		Swipe();
 		Engine.Hit(Find("Head"), Find("wall"));
 		Engine.Wait(1.1f);
 		Engine.Hit(Find("Left_Knee"), Find("ground_base"));
 		Assert.Equal("0", Score());
-		Assert.Equal(1, Engine.lines.Count(l => l == "sound: ayi_disari"));
+		Assert.Equal(1, Count("sound: ayi_disari"));
+		Assert.Equal(1, Count("level fail"));
 		Engine.Wait(1.5f);
 		Assert.False(toy);
 		Assert.True(Calm(Find("top6")));
+		Engine.Wait(1.1f);
+		Assert.Equal(2, Count("createRagdoll"));
 	}
 
 	[Fact]
@@ -144,7 +149,7 @@ public class RagdollJobs : Play
 	}
 
 	[Fact]
-	public void RagdollCharacterFollowsItsFirstChildAndAPressOrActivateRWakesAll()
+	public void RagdollCharacterFollowsItsFirstChildAndAPressOrActivateRWakesAllForFiveSeconds()
 	{
 		var toy = Open("Game", "top6", "office", 0);
 		var root = Find("Root");
@@ -163,6 +168,10 @@ public class RagdollJobs : Play
 		Engine.Press(new Vector3(100f, 100f, 0f), true, true);
 		Assert.True(Bodies(toy).All(b => !b.isKinematic && b.useGravity));
 		Assert.Equal(2, Engine.lines.Count(l => l == "ActivateRagdoll"));
+		Engine.Wait(4.9f);
+		Assert.True(Woken(toy));
+		Engine.Wait(0.2f);
+		Assert.True(Calm(toy));
 		Engine.Send(toy, "_deactivate", null);
 		Assert.True(Calm(toy));
 		Engine.Send(toy, "activate_r", null);

@@ -78,11 +78,17 @@ public class SceneScriptJobs : Play
 		Assert.Null(Find("top8"));
 		Assert.NotNull(Find("crate"));
 
+		var box = new GameObject("box").AddComponent<BoxCollider>().gameObject;
 		Engine.Enter(Find("killzone"), Find("crate"));
-		Engine.Wait(0.44f);
+		Engine.Wait(0.2f);
+		Engine.Enter(Find("killzone"), box);
+		Engine.Wait(0.24f);
 		Assert.NotNull(Find("crate"));
 		Engine.Wait(0.1f);
 		Assert.Null(Find("crate"));
+		Assert.True(box);
+		Engine.Wait(0.2f);
+		Assert.False(box);
 	}
 
 	[Fact]

@@ -125,6 +125,7 @@ public class TimeAttackJobs : Play
 		Assert.Equal("ses_var", Get<UISprite>("soundSprite").spriteName);
 		Assert.True(PlayerPrefs.GetInt("sound") == 1 && !AudioListener.pause);
 		Assert.Equal(2, Count("sound: sound_office (loop)"));
+		Assert.Single(Find("GameController").GetComponents<AudioSource>(), a => a.loop);
 
 		Engine.Key(KeyCode.Escape);
 		Assert.True(Find("screen").active);
