@@ -35,15 +35,15 @@ public class RagdollCollisionPatch : MonoBehaviour {
 
     void OnCollisionEnter(Collision collision)
     {
-        // The first hit that decides the throw sets ragdollSoundPlayedPatch, and later hits of the
-        // same toy are let go.
-        if (!onemsemesin.Contains(collision.contacts[0].otherCollider.transform.name) && !ballcontroller.ragdollSoundPlayedPatch)
+        if (!onemsemesin.Contains(collision.contacts[0].otherCollider.transform.name))
         {
             // Set on the first non-bone hit; these two fields are never read in this class.
             gerisayim = true;
 
             timeoutzaman = Time.time + 5;
-            if (collision.contacts[0].otherCollider.transform.name == "Base")
+            // The first hit that decides the throw sets ragdollSoundPlayedPatch; later hits of the
+            // same toy decide nothing.
+            if (collision.contacts[0].otherCollider.transform.name == "Base" && !ballcontroller.ragdollSoundPlayedPatch)
             {
                 ballcontroller.ragdollSoundPlayedPatch = true;
                 ballcontroller.gameController.LevelSuccess();
@@ -55,15 +55,15 @@ public class RagdollCollisionPatch : MonoBehaviour {
             if (collision.contacts[0].otherCollider.transform.name == "wall" || collision.contacts[0].otherCollider.transform.name == "wall_left" || collision.contacts[0].otherCollider.transform.name ==	"ground_base")
             {
 
-                // Only a toy's first deciding hit gets here, so the fail sound plays once a toy.
+                // The flag keeps the fail sound, LevelFail and the recreate to one run a toy.
                 if (!ballcontroller.ragdollSoundPlayedPatch)
                 {
                     ballcontroller.ragdollSoundPlayedPatch = true;
                     ballcontroller.gameController.sescal("fail");
+                    ballcontroller.gameController.LevelFail(false);
+                    Invoke("reCreate", 2.5f);
                 }
 
-                 ballcontroller.gameController.LevelFail(false);
-                 Invoke("reCreate", 2.5f);
             }
 
         }
