@@ -32,9 +32,9 @@ public class Interstitials : MonoBehaviour
 
 	private void Start()
 	{
-		UnityEngine.Object.DontDestroyOnLoad(this);
+		DontDestroyOnLoad(this);
 		checkNetworks();
-		base.gameObject.name = "Interstitials";
+		gameObject.name = "Interstitials";
 	}
 
 	/// <summary>
@@ -100,11 +100,11 @@ public class Interstitials : MonoBehaviour
 		{
 			try
 			{
-				object obj = OldPrime31.Json.jsonDecode(www.text);
-				if (obj is Hashtable)
+				object reply = OldPrime31.Json.jsonDecode(www.text);
+				if (reply is Hashtable)
 				{
-					primary = (string)((Hashtable)obj)["primary"];
-					secondary = (string)((Hashtable)obj)["secondary"];
+					primary = (string)((Hashtable)reply)["primary"];
+					secondary = (string)((Hashtable)reply)["secondary"];
 				}
 			}
 			catch (Exception err)

@@ -50,7 +50,7 @@ public class TABallController : MonoBehaviour {
 		// overwritten here.
 		gameController = GameObject.Find("GameController").transform.GetComponent<ControllerGame>();
 		
-		ball = base.gameObject;
+		ball = gameObject;
 		duvar = gameController.wall;
 		kova = gameController.bucket;
 		ballTarget = gameController.ballTarget;

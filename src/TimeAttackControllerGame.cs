@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -77,9 +76,9 @@ public class TimeAttackControllerGame : MonoBehaviour
 
 	private int IndexTheme;
 
-	private TimeAttackControllerGame.eDifficulty levelDificulty;
+	private eDifficulty levelDificulty;
 
-	private TimeAttackControllerGame.eDifficulty prevlevelDificulty;
+	private eDifficulty prevlevelDificulty;
 
 	private int difficultyIndex;
 
@@ -258,7 +257,7 @@ public class TimeAttackControllerGame : MonoBehaviour
 				levelUp.transform.animation.Play("LevelUnlocked_in");
 				if (PlayerPrefs.GetInt("sound") == 1)
 				{
-					base.transform.audio.PlayOneShot(levelunlockedsound);
+					transform.audio.PlayOneShot(levelunlockedsound);
 				}
 				// The M_n_status key written here is the same one isLocked reads.
 				PlayerPrefs.SetInt("M_" + levelIndex + "_status", 1);
@@ -268,12 +267,12 @@ public class TimeAttackControllerGame : MonoBehaviour
 
 	private void OnEnable()
 	{
-		AdMob.receivedAdEvent += new Action(receivedAdEvent);
+		AdMob.receivedAdEvent += receivedAdEvent;
 	}
 
 	private void OnDisable()
 	{
-		AdMob.receivedAdEvent -= new Action(receivedAdEvent);
+		AdMob.receivedAdEvent -= receivedAdEvent;
 		AdMob.destroyBanner();
 	}
 
@@ -297,7 +296,7 @@ public class TimeAttackControllerGame : MonoBehaviour
 	/// </summary>
 	private void AddAudio(AudioClip clip, bool loop, bool playAwake, float vol)
 	{
-		base.transform.gameObject.AddComponent<AudioSource>();
+		transform.gameObject.AddComponent<AudioSource>();
 		AudioSource[] components = GetComponents<AudioSource>();
 		AudioSource audioSource = components[components.Length - 1];
 		audioSource.clip = clip;
@@ -307,7 +306,7 @@ public class TimeAttackControllerGame : MonoBehaviour
 		audioSource.Play();
 		if (!loop)
 		{
-			UnityEngine.Object.Destroy(audioSource, clip.length);
+			Destroy(audioSource, clip.length);
 		}
 	}
 
@@ -319,7 +318,7 @@ public class TimeAttackControllerGame : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("sound") == 1)
 		{
-			AddAudio(sound_bathroom_1, false, true, invokeDelays[UnityEngine.Random.Range(0, invokeDelays.Count)] / 100f);
+			AddAudio(sound_bathroom_1, false, true, invokeDelays[Random.Range(0, invokeDelays.Count)] / 100f);
 			Invoke("_invokeBathroomFanSound", 22f);
 		}
 	}
@@ -337,7 +336,7 @@ public class TimeAttackControllerGame : MonoBehaviour
 				AddAudio(sound_bathroom_2, true, true, 0.2f);
 				// The first fan sound starts after 13 to 18 seconds; later ones run every 22
 				// seconds.
-				Invoke("_invokeBathroomFanSound", invokeDelays[UnityEngine.Random.Range(0, invokeDelays.Count)]);
+				Invoke("_invokeBathroomFanSound", invokeDelays[Random.Range(0, invokeDelays.Count)]);
 				break;
 			case "gym":
 				AddAudio(sound_gym, true, true, 0.4f);
@@ -362,7 +361,7 @@ public class TimeAttackControllerGame : MonoBehaviour
 
 	private void playTutorial()
 	{
-		tutorialContainer.transform.gameObject.SetActiveRecursively(state: true);
+		tutorialContainer.transform.gameObject.SetActiveRecursively(true);
 		Invoke("_playTutorial", 2.4f);
 	}
 
@@ -416,31 +415,31 @@ public class TimeAttackControllerGame : MonoBehaviour
 		prepareAudio();
 		// The controller always uses the office theme on medium; PlayerPrefs theme and difficulty
 		// only choose colours, audio, high-score keys and unlock checks.
-		levelDificulty = TimeAttackControllerGame.eDifficulty.medium;
+		levelDificulty = eDifficulty.medium;
 		themeString = "office";
 		if (tutorialmode)
 		{
 			// A positive value turns on a fixed special wind of 1.15 during the tutorial; 0 leaves
 			// it off.
-			PrepareLevel(inStart: true, 1.15f);
+			PrepareLevel(true, 1.15f);
 		}
 		else
 		{
-			PrepareLevel(inStart: true, 0f);
+			PrepareLevel(true, 0f);
 		}
-		ball = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(PlayerPrefs.GetString("ball")), ballStartP.transform.position, Quaternion.identity);
+		ball = (GameObject)Instantiate(Resources.Load(PlayerPrefs.GetString("ball")), ballStartP.transform.position, Quaternion.identity);
 		float scale = Settings.ballStartupScale[PlayerPrefs.GetString("ball")];
 		ball.transform.localScale = new Vector3(scale, scale, scale);
 		float ratio = Settings.oranlar[themeString][(int)levelDificulty];
 		// These lookups come after PrepareLevel because they depend on the themeContainer it sets.
-		ballTarget = themeContainer.transform.Find(string.Concat(levelDificulty, "/bucket/ballTarget")).transform.gameObject;
-		ballStartPoint = themeContainer.transform.Find(string.Concat(levelDificulty, "/ballStartPoint")).transform.gameObject;
-		ballStartP = themeContainer.transform.Find(string.Concat(levelDificulty, "/ballStartPoint")).transform.gameObject;
+		ballTarget = themeContainer.transform.Find(levelDificulty + "/bucket/ballTarget").transform.gameObject;
+		ballStartPoint = themeContainer.transform.Find(levelDificulty + "/ballStartPoint").transform.gameObject;
+		ballStartP = themeContainer.transform.Find(levelDificulty + "/ballStartPoint").transform.gameObject;
 		ball.transform.name = PlayerPrefs.GetString("ball");
 		ball.transform.position = ballStartPoint.transform.position;
 		ballController = ball.transform.GetComponent<BallController>();
 		ballController.ballTarget = ballTarget;
-		ballController.gameController = base.transform.GetComponent<ControllerGame>();
+		ballController.gameController = transform.GetComponent<ControllerGame>();
 		// The ball reports to the disabled ControllerGame beside this one; it gets what its own Start would set.
 		ControllerGame game = ballController.gameController;
 		game.ball = ball;
@@ -464,13 +463,13 @@ public class TimeAttackControllerGame : MonoBehaviour
 		startPass = false;
 		print("theme_" + themeString);
 		themeContainer = GameObject.Find("theme_" + themeString).transform.gameObject;
-		themeContainer.transform.Find(string.Concat(levelDificulty)).transform.gameObject.SetActiveRecursively(state: true);
-		wall = themeContainer.transform.Find(string.Concat(levelDificulty, "/cam/wall")).transform.gameObject;
-		bucket = themeContainer.transform.Find(string.Concat(levelDificulty, "/bucket")).transform.gameObject;
+		themeContainer.transform.Find(levelDificulty.ToString()).transform.gameObject.SetActiveRecursively(true);
+		wall = themeContainer.transform.Find(levelDificulty + "/cam/wall").transform.gameObject;
+		bucket = themeContainer.transform.Find(levelDificulty + "/bucket").transform.gameObject;
 		activeCam = wall.transform.parent.transform.Find("Main Camera").transform.gameObject;
-		ballTarget = themeContainer.transform.Find(string.Concat(levelDificulty, "/bucket/ballTarget")).transform.gameObject;
-		ballStartPoint = themeContainer.transform.Find(string.Concat(levelDificulty, "/ballStartPoint")).transform.gameObject;
-		ballStartP = themeContainer.transform.Find(string.Concat(levelDificulty, "/ballStartPoint")).transform.gameObject;
+		ballTarget = themeContainer.transform.Find(levelDificulty + "/bucket/ballTarget").transform.gameObject;
+		ballStartPoint = themeContainer.transform.Find(levelDificulty + "/ballStartPoint").transform.gameObject;
+		ballStartP = themeContainer.transform.Find(levelDificulty + "/ballStartPoint").transform.gameObject;
 		if (special > 0f)
 		{
 			specialWind = true;
@@ -493,7 +492,7 @@ public class TimeAttackControllerGame : MonoBehaviour
 
 	private void highscoreanimhide()
 	{
-		highScorePane.transform.gameObject.SetActiveRecursively(state: false);
+		highScorePane.transform.gameObject.SetActiveRecursively(false);
 	}
 
 	/// <summary>
@@ -670,7 +669,7 @@ public class TimeAttackControllerGame : MonoBehaviour
 					if (!hiscoreanimplayed)
 					{
 						hiscoreanimplayed = true;
-						highScorePane.transform.gameObject.SetActiveRecursively(state: true);
+						highScorePane.transform.gameObject.SetActiveRecursively(true);
 						highScorePane.transform.GetComponent<tk2dSpriteAnimator>().PlayFromFrame("highscore", 0);
 						if (PlayerPrefs.GetInt("sound") == 1)
 						{
@@ -696,7 +695,7 @@ public class TimeAttackControllerGame : MonoBehaviour
 
 	private void _sound_stamp()
 	{
-		base.transform.audio.PlayOneShot(sound_stamp);
+		transform.audio.PlayOneShot(sound_stamp);
 	}
 
 	/// <summary>
@@ -704,7 +703,7 @@ public class TimeAttackControllerGame : MonoBehaviour
 	/// </summary>
 	private AudioClip randSesVer(List<AudioClip> ses)
 	{
-		return ses[UnityEngine.Random.Range(0, ses.Count)];
+		return ses[Random.Range(0, ses.Count)];
 	}
 
 	/// <summary>
@@ -719,15 +718,15 @@ public class TimeAttackControllerGame : MonoBehaviour
 			{
 				if (ball.transform.name.Equals("top2") || ball.transform.name.Equals("top3") || ball.transform.name.Equals("top5"))
 				{
-					base.transform.audio.PlayOneShot(randSesVer(sert_top_disariya));
+					transform.audio.PlayOneShot(randSesVer(sert_top_disariya));
 				}
 				if (ball.transform.name.Equals("top1"))
 				{
-					base.transform.audio.PlayOneShot(randSesVer(kagit_top_disariya));
+					transform.audio.PlayOneShot(randSesVer(kagit_top_disariya));
 				}
 				if (ball.transform.name.Equals("top4"))
 				{
-					base.transform.audio.PlayOneShot(randSesVer(ezik_top_disariya));
+					transform.audio.PlayOneShot(randSesVer(ezik_top_disariya));
 				}
 			}
 			if (ne.Equals("success"))
@@ -736,30 +735,30 @@ public class TimeAttackControllerGame : MonoBehaviour
 				{
 					if (ball.transform.name.Equals("top2") || ball.transform.name.Equals("top3") || ball.transform.name.Equals("top5"))
 					{
-						base.transform.audio.PlayOneShot(randSesVer(sert_top_iceriye_metal));
+						transform.audio.PlayOneShot(randSesVer(sert_top_iceriye_metal));
 					}
 					if (ball.transform.name.Equals("top1"))
 					{
-						base.transform.audio.PlayOneShot(randSesVer(kagit_iceriye));
+						transform.audio.PlayOneShot(randSesVer(kagit_iceriye));
 					}
 					if (ball.transform.name.Equals("top4"))
 					{
-						base.transform.audio.PlayOneShot(randSesVer(ezik_top_iceriye));
+						transform.audio.PlayOneShot(randSesVer(ezik_top_iceriye));
 					}
 				}
 				else
 				{
 					if (ball.transform.name.Equals("top2") || ball.transform.name.Equals("top3") || ball.transform.name.Equals("top5"))
 					{
-						base.transform.audio.PlayOneShot(randSesVer(sert_top_iceriye_plastik));
+						transform.audio.PlayOneShot(randSesVer(sert_top_iceriye_plastik));
 					}
 					if (ball.transform.name.Equals("top1"))
 					{
-						base.transform.audio.PlayOneShot(randSesVer(kagit_iceriye));
+						transform.audio.PlayOneShot(randSesVer(kagit_iceriye));
 					}
 					if (ball.transform.name.Equals("top4"))
 					{
-						base.transform.audio.PlayOneShot(randSesVer(ezik_top_iceriye));
+						transform.audio.PlayOneShot(randSesVer(ezik_top_iceriye));
 					}
 				}
 			}
@@ -769,16 +768,16 @@ public class TimeAttackControllerGame : MonoBehaviour
 				{
 					if (ball.transform.name.Equals("top1"))
 					{
-						base.transform.audio.PlayOneShot(randSesVer(kenar_sesler_kagit_metal));
+						transform.audio.PlayOneShot(randSesVer(kenar_sesler_kagit_metal));
 					}
 					else
 					{
-						base.transform.audio.PlayOneShot(randSesVer(kenar_sesler_metal));
+						transform.audio.PlayOneShot(randSesVer(kenar_sesler_metal));
 					}
 				}
 				else
 				{
-					base.transform.audio.PlayOneShot(randSesVer(kenar_sesler_plastik));
+					transform.audio.PlayOneShot(randSesVer(kenar_sesler_plastik));
 				}
 			}
 		}
@@ -858,7 +857,7 @@ public class TimeAttackControllerGame : MonoBehaviour
 				{
 					if (a.loop)
 					{
-						UnityEngine.Object.Destroy(a);
+						Destroy(a);
 					}
 				}
 				CancelInvoke("_invokeBathroomFanSound");

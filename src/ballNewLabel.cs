@@ -8,9 +8,9 @@ public class ballNewLabel : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
-		if (PlayerPrefs.GetInt(base.transform.name + "_goster", 0) != 1)
+		if (PlayerPrefs.GetInt(transform.name + "_goster", 0) != 1)
 		{
-			base.transform.gameObject.SetActiveRecursively(false);
+			transform.gameObject.SetActiveRecursively(false);
 		}
 	}
 
