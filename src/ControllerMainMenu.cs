@@ -91,7 +91,7 @@ public class ControllerMainMenu : MonoBehaviour
 	{
 		if (g.transform.name.StartsWith("M"))
 		{
-			string[] array = g.transform.name.Split('_');
+			string[] nameParts = g.transform.name.Split('_');
 		}
 	}
 
@@ -152,27 +152,27 @@ public class ControllerMainMenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Creates four custom theme buttons, Custom0 to Custom3: the break comes after num reaches 3,
+	/// Creates four custom theme buttons, Custom0 to Custom3: the break comes after index reaches 3,
 	/// before the increment.
 	/// </summary>
 	private void prepareCustomScenes()
 	{
-		int num = 0;
-		GameObject gameObject;
+		int index = 0;
+		GameObject button;
 		while (true)
 		{
-			gameObject = (UnityEngine.Object.Instantiate(Resources.Load("themeButton")) as GameObject);
-			gameObject.transform.parent = themeSelectorGrid.transform;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
+			button = Instantiate(Resources.Load("themeButton")) as GameObject;
+			button.transform.parent = themeSelectorGrid.transform;
+			button.transform.localPosition = new Vector3(0f, 0f, 0f);
 			// Scale starts at zero, so the button stays invisible until something scales it up.
-			gameObject.transform.localScale = new Vector3(0f, 0f, 0f);
-			gameObject.transform.name = "Custom" + num;
-			gameObject.transform.Find("lock").transform.gameObject.active = false;
-			if (num > 2)
+			button.transform.localScale = new Vector3(0f, 0f, 0f);
+			button.transform.name = "Custom" + index;
+			button.transform.Find("lock").transform.gameObject.active = false;
+			if (index > 2)
 			{
 				break;
 			}
-			num++;
+			index++;
 		}
 	}
 
@@ -182,13 +182,12 @@ public class ControllerMainMenu : MonoBehaviour
 	/// </summary>
 	private void fotoGeldi(string name, Texture2D tex)
 	{
-		string text = string.Empty;
-		text = Application.persistentDataPath + "/toss.png";
-		print("bu dosya:" + name + " buraya yazildi " + text);
+		string path = Application.persistentDataPath + "/toss.png";
+		print("bu dosya:" + name + " buraya yazildi " + path);
 		// ReadAllBytes throws if the path is missing or unreadable, and then no level opens.
 		byte[] bytes = System.IO.File.ReadAllBytes(name);
-		System.IO.File.WriteAllBytes(text, bytes);
-		PlayerPrefs.SetString("fname", text);
+		System.IO.File.WriteAllBytes(path, bytes);
+		PlayerPrefs.SetString("fname", path);
 		Loading.goster();
 		Invoke("_OpenCustomLevel", 3f);
 	}
@@ -243,9 +242,9 @@ public class ControllerMainMenu : MonoBehaviour
 		// scene loads again.
 		if (!Settings.adsLoaded)
 		{
-			GameObject gameObject = new GameObject();
-			gameObject.transform.name = "adNetworks";
-			gameObject.AddComponent("Interstitials");
+			GameObject adObject = new GameObject();
+			adObject.transform.name = "adNetworks";
+			adObject.AddComponent("Interstitials");
 			Settings.adsLoaded = true;
 		}
 		if (Setting.iconAdshowed)
@@ -314,19 +313,19 @@ public class ControllerMainMenu : MonoBehaviour
 		// the fourth button.
 		themeSelectorGrid.transform.localPosition = new Vector3(-160f * PlayerPrefs.GetInt("themeButtonIndex"), themeSelectorGrid.transform.localPosition.y, themeSelectorGrid.transform.localPosition.z);
 		// Stored index is zero-based while button names start at M_1, so index 3 maps to "M_4".
-		int num = PlayerPrefs.GetInt("themeButtonIndex") + 1;
-		string text = "M_" + num;
-		if (text != "M_1" && isLocked(text))
+		int themeNumber = PlayerPrefs.GetInt("themeButtonIndex") + 1;
+		string themeName = "M_" + themeNumber;
+		if (themeName != "M_1" && isLocked(themeName))
 		{
-			string[] array = text.Split('_');
-			int result = 0;
-			int.TryParse(array[1], out result);
-			if (result != 0)
+			string[] nameParts = themeName.Split('_');
+			int levelNumber = 0;
+			int.TryParse(nameParts[1], out levelNumber);
+			if (levelNumber != 0)
 			{
-				lockedMessageText.text = locali.Get("reach").Replace("%1", Settings.basicActionsList[result].ToString());
+				lockedMessageText.text = locali.Get("reach").Replace("%1", Settings.basicActionsList[levelNumber].ToString());
 				// levelTextures starts at level 2: M_2 uses element 0 and M_5 uses element 3.
-				lockedMessageTexture.mainTexture = levelTextures[result - 2];
-				lockedMessageLevelDificulty.text = locali.Get(Settings.themePrevStrings[text]);
+				lockedMessageTexture.mainTexture = levelTextures[levelNumber - 2];
+				lockedMessageLevelDificulty.text = locali.Get(Settings.themePrevStrings[themeName]);
 			}
 		}
 		if (PlayerPrefs.GetInt("showChartboost") == 1)
@@ -386,28 +385,28 @@ public class ControllerMainMenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Slides the grid so the clicked button is centred. With current button 2 and clicked 5, num2
+	/// Slides the grid so the clicked button is centred. With current button 2 and clicked 5, offset
 	/// is -3 and the grid moves 480 units left.
 	/// </summary>
 	public void themeClicked(GameObject go)
 	{
 		if (go.transform.name.StartsWith("M"))
 		{
-			string[] array = go.transform.name.Split('_');
-			int result;
-			int.TryParse(array[1], out result);
-			int num = PlayerPrefs.GetInt("themeButtonIndex") + 1;
-			int num2 = 0;
-			if (num > result)
+			string[] nameParts = go.transform.name.Split('_');
+			int clicked;
+			int.TryParse(nameParts[1], out clicked);
+			int current = PlayerPrefs.GetInt("themeButtonIndex") + 1;
+			int offset = 0;
+			if (current > clicked)
 			{
-				num2 = num - result;
+				offset = current - clicked;
 			}
 			else
 			{
-				num2 = result - num;
-				num2 *= -1;
+				offset = clicked - current;
+				offset *= -1;
 			}
-			HOTween.To(themeSelectorGrid.transform, 1f, "localPosition", new Vector3(themeSelectorGrid.transform.localPosition.x + (float)num2 * 160f, themeSelectorGrid.transform.localPosition.y, themeSelectorGrid.transform.localPosition.z));
+			HOTween.To(themeSelectorGrid.transform, 1f, "localPosition", new Vector3(themeSelectorGrid.transform.localPosition.x + offset * 160f, themeSelectorGrid.transform.localPosition.y, themeSelectorGrid.transform.localPosition.z));
 		}
 	}
 
@@ -438,16 +437,13 @@ public class ControllerMainMenu : MonoBehaviour
 	public void setTheme(GameObject ga)
 	{
 		disableAnimationRunnable = true;
-		string[] array = ga.transform.name.Split('_');
-		int result = 0;
-		int.TryParse(array[array.Length - 1], out result);
 		if (!ga.transform.name.StartsWith("Custom"))
 		{
-			string[] array2 = ga.transform.name.Split('_');
-			int result2 = 0;
-			int.TryParse(array2[1], out result2);
+			string[] nameParts = ga.transform.name.Split('_');
+			int buttonNumber = 0;
+			int.TryParse(nameParts[1], out buttonNumber);
 			// Saved zero-based so that Start can rebuild the grid position from it.
-			PlayerPrefs.SetInt("themeButtonIndex", result2 - 1);
+			PlayerPrefs.SetInt("themeButtonIndex", buttonNumber - 1);
 			if (ga.transform.name == "M_1")
 			{
 				PlayerPrefs.SetString("theme", "office");
@@ -531,11 +527,11 @@ public class ControllerMainMenu : MonoBehaviour
 	/// </summary>
 	public void setBall(GameObject ga)
 	{
-		string[] array = ga.transform.name.Split('_');
-		int result = 0;
-		int.TryParse(array[0], out result);
-		PlayerPrefs.SetInt("BallIndex", result - 1);
-		switch (result)
+		string[] nameParts = ga.transform.name.Split('_');
+		int ballNumber = 0;
+		int.TryParse(nameParts[0], out ballNumber);
+		PlayerPrefs.SetInt("BallIndex", ballNumber - 1);
+		switch (ballNumber)
 		{
 		case 1:
 			PlayerPrefs.SetString("ball", "top1");

@@ -52,7 +52,7 @@ public class ControllerMainMenuThemeSelection : MonoBehaviour
 
 	public bool hede = true;
 
-	public ControllerMainMenuThemeSelection.menuItemType buttonItemType;
+	public menuItemType buttonItemType;
 
 	public UILabel debug;
 
@@ -72,7 +72,7 @@ public class ControllerMainMenuThemeSelection : MonoBehaviour
 
 	public bool byPassRotate;
 
-	private bool flag = true;
+	private bool canSetTheme = true;
 
 	private float scaled;
 
@@ -84,7 +84,7 @@ public class ControllerMainMenuThemeSelection : MonoBehaviour
 
 	public string ItemText;
 
-	private float YyY;
+	private float lift;
 
 	private float YyYy;
 
@@ -170,7 +170,7 @@ public class ControllerMainMenuThemeSelection : MonoBehaviour
 		bottom_text = icCerceve.transform.Find("bottom_text").transform.gameObject.GetComponent<UILabel>();
 		// scaleDist = 1.8 - 0.8761901, about 0.924.
 		scaleDist = maxScale - minScale;
-		string text = getBestScore();
+		string bestScore = getBestScore();
 		if (lockable)
 		{
 			print(transform.name);
@@ -184,10 +184,10 @@ public class ControllerMainMenuThemeSelection : MonoBehaviour
 		orta = GameObject.Find("MiddleReference").transform;
 		sag = GameObject.Find("RightReference").transform;
 		// An unplayed level reads as "0", so its score box stays hidden.
-		if (text != "0")
+		if (bestScore != "0")
 		{
 			hiScoreContainer.transform.gameObject.SetActiveRecursively(true);
-			high_score_value.text = text;
+			high_score_value.text = bestScore;
 		}
 	}
 
@@ -209,9 +209,9 @@ public class ControllerMainMenuThemeSelection : MonoBehaviour
 		solX = sol.transform.position.x;
 		ortaX = orta.transform.position.x;
 		sagX = sag.transform.position.x;
-		posX = base.transform.position.x;
+		posX = transform.position.x;
 		f1 = ortaX - solX;
-		posX = Mathf.Abs(base.transform.position.x);
+		posX = Mathf.Abs(transform.position.x);
 		top_text.depth = 3;
 		bottom_text.depth = 3;
 		bg.depth = 2;
@@ -227,41 +227,41 @@ public class ControllerMainMenuThemeSelection : MonoBehaviour
 			// -19.8, and the hit area grows to 410 again away from the centre.
 			if (posX > -0.06f && posX < 0.06f)
 			{
-				if (base.transform.GetComponent<BoxCollider>().size.y != 199.3f)
+				if (transform.GetComponent<BoxCollider>().size.y != 199.3f)
 				{
-					Vector3 vector = base.transform.GetComponent<BoxCollider>().size;
-					base.transform.GetComponent<BoxCollider>().size = new Vector3(vector.x, 199.3f, vector.z);
-					Vector3 vector2 = base.transform.GetComponent<BoxCollider>().center;
-					base.transform.GetComponent<BoxCollider>().center = new Vector3(vector2.x, -19.8f, vector2.z);
+					Vector3 size = transform.GetComponent<BoxCollider>().size;
+					transform.GetComponent<BoxCollider>().size = new Vector3(size.x, 199.3f, size.z);
+					Vector3 center = transform.GetComponent<BoxCollider>().center;
+					transform.GetComponent<BoxCollider>().center = new Vector3(center.x, -19.8f, center.z);
 				}
 				scale = 1.1f;
-				YyY = 0f;
+				lift = 0f;
 				if (bg.spriteName != "cerceve_isikli")
 				{
 					bg.spriteName = "cerceve_isikli";
 				}
-				string text = transform.name;
-				// flag makes setTheme run once each time the button enters the centre band;
+				string buttonName = transform.name;
+				// canSetTheme makes setTheme run once each time the button enters the centre band;
 				// leaving the band sets it again.
-				if (flag)
+				if (canSetTheme)
 				{
-					mainController.setTheme(base.transform.gameObject);
-					if (text != "M_1")
+					mainController.setTheme(transform.gameObject);
+					if (buttonName != "M_1")
 					{
-						if (isLocked(text))
+						if (isLocked(buttonName))
 						{
 							if (!mainController.playButtonIsDisabled)
 							{
-								mainController.toogleStartButton(isLocked(text), transform.name);
+								mainController.toogleStartButton(isLocked(buttonName), transform.name);
 							}
-							string[] array = text.Split('_');
-							int result = 0;
-							int.TryParse(array[array.Length - 1], out result);
-							if (result != 0)
+							string[] nameParts = buttonName.Split('_');
+							int levelNumber = 0;
+							int.TryParse(nameParts[nameParts.Length - 1], out levelNumber);
+							if (levelNumber != 0)
 							{
-								mainController.lockedMessageText.text = locali.Get("reach").Replace("%1", Settings.basicActionsList[result].ToString());
-								mainController.lockedMessageTexture.mainTexture = mainController.levelTextures[result - 2];
-								mainController.lockedMessageLevelDificulty.text = locali.Get(Settings.themePrevStrings[text]);
+								mainController.lockedMessageText.text = locali.Get("reach").Replace("%1", Settings.basicActionsList[levelNumber].ToString());
+								mainController.lockedMessageTexture.mainTexture = mainController.levelTextures[levelNumber - 2];
+								mainController.lockedMessageLevelDificulty.text = locali.Get(Settings.themePrevStrings[buttonName]);
 							}
 						}
 						else if (mainController.playButtonIsDisabled)
@@ -271,9 +271,9 @@ public class ControllerMainMenuThemeSelection : MonoBehaviour
 					}
 					else
 					{
-						mainController.toogleStartButton(isLocked(text), transform.name);
+						mainController.toogleStartButton(isLocked(buttonName), transform.name);
 					}
-					flag = false;
+					canSetTheme = false;
 				}
 			}
 			else
@@ -285,33 +285,33 @@ public class ControllerMainMenuThemeSelection : MonoBehaviour
 					bg.spriteName = "cerceve_isiksiz";
 				}
 				// Lift follows scale: scale 0.6 gives 94 - 94 * 0.6 / 1.1, about 42.7.
-				YyY = 94f - 94f * scale / 1.1f;
-				flag = true;
-				if (base.transform.GetComponent<BoxCollider>().bounds.size.y < 410f)
+				lift = 94f - 94f * scale / 1.1f;
+				canSetTheme = true;
+				if (transform.GetComponent<BoxCollider>().bounds.size.y < 410f)
 				{
-					Vector3 vector3 = base.transform.GetComponent<BoxCollider>().size;
-					base.transform.GetComponent<BoxCollider>().size = new Vector3(vector3.x, 410f, vector3.z);
-					Vector3 vector4 = base.transform.GetComponent<BoxCollider>().center;
-					base.transform.GetComponent<BoxCollider>().center = new Vector3(vector4.x, -90f, vector4.z);
+					Vector3 size = transform.GetComponent<BoxCollider>().size;
+					transform.GetComponent<BoxCollider>().size = new Vector3(size.x, 410f, size.z);
+					Vector3 center = transform.GetComponent<BoxCollider>().center;
+					transform.GetComponent<BoxCollider>().center = new Vector3(center.x, -90f, center.z);
 				}
 			}
 			if (scale < 0.6f)
 			{
 				scale = 0.6f;
-				YyY = 44f;
+				lift = 44f;
 			}
 		}
 		else
 		{
 			scale = 0.6f;
-			YyY = 44f;
+			lift = 44f;
 		}
 		// Caps the lift at 44 so buttons far from the centre share one y position.
-		if (YyY > 44f)
+		if (lift > 44f)
 		{
-			YyY = 44f;
+			lift = 44f;
 		}
-		base.transform.localScale = new Vector3(scale, scale, scale);
-		base.transform.localPosition = new Vector3(base.transform.localPosition.x, YyY, base.transform.localPosition.z);
+		transform.localScale = new Vector3(scale, scale, scale);
+		transform.localPosition = new Vector3(transform.localPosition.x, lift, transform.localPosition.z);
 	}
 }
