@@ -55,7 +55,6 @@ public class BallController : MonoBehaviour {
 		atis_yon_aci = gameController.atis_yon_aci;
 				
 		resetBall();
-		topStart = new Vector3();
 		topStart = ball.transform.position;
 		gameController.ballController = transform.GetComponent<BallController>();
 		if (PlayerPrefs.GetInt( transform.name+"_new_goster" ) == 1){
@@ -76,24 +75,24 @@ public class BallController : MonoBehaviour {
 		// the random extra reaches the wind.
 		float firlatmaGucu = Settings.speeds[PlayerPrefs.GetString("ball")][Random.Range(0,Settings.speeds[PlayerPrefs.GetString("ball")].Count)] + Random.Range(0f,100f) / 100f;
 		firliyor = false;
-		float maxxx = Settings.ballForceDetailedConstants[PlayerPrefs.GetString("theme").ToString()][PlayerPrefs.GetInt("levelDificulty")][PlayerPrefs.GetString("ball")];
+		float forceConstant = Settings.ballForceDetailedConstants[PlayerPrefs.GetString("theme")][PlayerPrefs.GetInt("levelDificulty")][PlayerPrefs.GetString("ball")];
 		
 
-		List<float> lst = new List<float>();
-		lst.Add(5*maxxx);
-		lst.Add(4*maxxx);
-		lst.Add(3*maxxx);
-		lst.Add(2*maxxx);
-		lst.Add(1*maxxx);
+		List<float> winds = new List<float>();
+		winds.Add(5*forceConstant);
+		winds.Add(4*forceConstant);
+		winds.Add(3*forceConstant);
+		winds.Add(2*forceConstant);
+		winds.Add(1*forceConstant);
 
 
-		// Wind is a random whole multiple (1 to 5) of maxxx plus up to 1.0. With maxxx 2 the list
-		// is {10,8,6,4,2}; picking 6 and adding 0.4 gives 6.4.
-		firlatmaGucu = lst[Random.Range(0,lst.Count)];		
+		// Wind is a random whole multiple (1 to 5) of forceConstant plus up to 1.0. With forceConstant
+		// 2 the list is {10,8,6,4,2}; picking 6 and adding 0.4 gives 6.4.
+		firlatmaGucu = winds[Random.Range(0,winds.Count)];		
 		firlatmaGucu += Random.Range(0f,10f) / 10f;
 
 		if (gameController.specialWind){
-			firlatmaGucu =  maxxx * gameController.specialWindValue;
+			firlatmaGucu =  forceConstant * gameController.specialWindValue;
 		}
 
 		// Rounds the wind to two decimals, so spd is the value the arrow label is built from.
@@ -108,10 +107,10 @@ public class BallController : MonoBehaviour {
 		}
 		// A special wind applies to this one reset only.
 		if (gameController.specialWind) gameController.specialWind=false;
-		// Caps wind at 5.5 times maxxx either way. Only a special wind value can go past 5.5,
-		// since random picks stay at or below about 5.5 × maxxx.
-		if (spd / maxxx > 5.5f) spd = 5.5f*maxxx; 
-		if (spd / maxxx < -5.5f) spd = -5.5f*maxxx; 
+		// Caps wind at 5.5 times forceConstant either way. Only a special wind value can go past 5.5,
+		// since random picks stay at or below about 5.5 × forceConstant.
+		if (spd / forceConstant > 5.5f) spd = 5.5f*forceConstant; 
+		if (spd / forceConstant < -5.5f) spd = -5.5f*forceConstant; 
 		
 
 		if (haveRagdoll){
@@ -121,12 +120,12 @@ public class BallController : MonoBehaviour {
 			GetComponent<ConstantForce>().force = new Vector3(spd,GetComponent<ConstantForce>().force.y,GetComponent<ConstantForce>().force.z);
 		}
 		if (transform.name=="top7"){
-			List<float> heh = new List<float>(){5,4,3,-7};
-			float torki = heh[Random.Range(0,heh.Count)];
+			List<float> torques = new List<float>(){5,4,3,-7};
+			float torque = torques[Random.Range(0,torques.Count)];
 			// The spin flips with the wind, so the ball always turns the same way relative to its
 			// drift.
-			if (spd<0) torki *= -1;
-			GetComponent<ConstantForce>().torque = new Vector3(torki,GetComponent<ConstantForce>().torque.y,GetComponent<ConstantForce>().torque.z);
+			if (spd<0) torque *= -1;
+			GetComponent<ConstantForce>().torque = new Vector3(torque,GetComponent<ConstantForce>().torque.y,GetComponent<ConstantForce>().torque.z);
 		}
 
 		if (haveRagdoll) {
@@ -136,8 +135,8 @@ public class BallController : MonoBehaviour {
 			transform.rigidbody.mass=Settings.ballStartupMass[PlayerPrefs.GetString("ball")];
 		}
 
-		Vector3 tst = new Vector3(gameController.ballStartPoint.transform.position.x,13.5f,gameController.ballStartPoint.transform.position.z);
-		ball.transform.position = tst;
+		Vector3 startPosition = new Vector3(gameController.ballStartPoint.transform.position.x,13.5f,gameController.ballStartPoint.transform.position.z);
+		ball.transform.position = startPosition;
 		if (!haveRagdoll) ball.transform.localRotation = Quaternion.identity;
 		
 		if (transform.name == "top7"){
@@ -160,11 +159,12 @@ public class BallController : MonoBehaviour {
 			ruzgar_sag.transform.Find("ok").transform.GetComponent<UISprite>().color =  Settings.arrowColors[PlayerPrefs.GetString("theme")];
 		}
 
-		// The label gives wind in units of maxxx. For example, spd -6.4 with maxxx 2 shows 3.2.
-		float ff =  Mathf.Abs(spd) / maxxx;
-		float ffff  ;
-		float.TryParse (string.Format ("{0:##.00}", ff), out ffff);
-		ruzgar_hiz.text = ffff.ToString();
+		// The label gives wind in units of forceConstant. For example, spd -6.4 with forceConstant 2
+		// shows 3.2.
+		float windInUnits =  Mathf.Abs(spd) / forceConstant;
+		float roundedWind  ;
+		float.TryParse (string.Format ("{0:##.00}", windInUnits), out roundedWind);
+		ruzgar_hiz.text = roundedWind.ToString();
 	}
 	private void  _enablerag () {
 		ball.transform.GetChild(0).transform.GetComponent<ragdollballScript>().enableAll();
@@ -262,18 +262,18 @@ public class BallController : MonoBehaviour {
 			}else{
 				deger = this.ballTarget.transform.position - this.ball.transform.position;
 			}
-			Vector3 posin = new Vector3(ball.transform.position.x,0,ball.transform.position.z);
+			Vector3 groundPosition = new Vector3(ball.transform.position.x,0,ball.transform.position.z);
 
 			
 			//YUKSEKLIK
-			float o = this.ballTarget.transform.position.y - this.ball.transform.position.y;
+			float heightToTarget = this.ballTarget.transform.position.y - this.ball.transform.position.y;
 			float time;
-			if (Settings.speedTable[PlayerPrefs.GetString("theme").ToString()][PlayerPrefs.GetInt("levelDificulty")] ==0){
+			if (Settings.speedTable[PlayerPrefs.GetString("theme")][PlayerPrefs.GetInt("levelDificulty")] ==0){
 				 // A table value of 0 means flight time scales with distance. At distance 8, time
 				 // is 0.8 + (6/6)·0.4 = 1.2 s.
 				 time =  0.8f + ((deger.magnitude -2) / 6) * 0.4f;
 			}else{
-				 time =  Settings.speedTable[PlayerPrefs.GetString("theme").ToString()][PlayerPrefs.GetInt("levelDificulty")];
+				 time =  Settings.speedTable[PlayerPrefs.GetString("theme")][PlayerPrefs.GetInt("levelDificulty")];
 			}
 
 			// This extra height makes up for the gravity drop over the flight. With g 9.81 and t
@@ -282,36 +282,36 @@ public class BallController : MonoBehaviour {
 			float x = -0.5f * derece / 7 * time * time;
 
 			//BALLFORCE X
-			float xxx;
+			float windCorrection;
 			if (haveRagdoll){
 				// This offset cancels the drift the constant wind force would add over the flight
 				// (−½·F·t²).
-				xxx = -0.5f * transform.GetComponent<Ragdoll>().root.GetComponent<ConstantForce>().force.x * time * time;
+				windCorrection = -0.5f * transform.GetComponent<Ragdoll>().root.GetComponent<ConstantForce>().force.x * time * time;
 			}else{
-				xxx = -0.5f * GetComponent<ConstantForce>().force.x * time * time;
+				windCorrection = -0.5f * GetComponent<ConstantForce>().force.x * time * time;
 			}
 			if (this.transform.name!="top2" && this.transform.name!="top4"){
-				if (Settings.ballForceDetailedConstants[PlayerPrefs.GetString("theme").ToString()][PlayerPrefs.GetInt("levelDificulty")][PlayerPrefs.GetString("ball")] > 4){
+				if (Settings.ballForceDetailedConstants[PlayerPrefs.GetString("theme")][PlayerPrefs.GetInt("levelDificulty")][PlayerPrefs.GetString("ball")] > 4){
 				 // For constants above 4 the wind correction is scaled down, so it does not
 				 // overshoot.
-				 xxx = xxx / Settings.ballForceDetailedConstants[PlayerPrefs.GetString("theme").ToString()][PlayerPrefs.GetInt("levelDificulty")][PlayerPrefs.GetString("ball")];
+				 windCorrection = windCorrection / Settings.ballForceDetailedConstants[PlayerPrefs.GetString("theme")][PlayerPrefs.GetInt("levelDificulty")][PlayerPrefs.GetString("ball")];
 				}
 				// The swipe offset and the wind correction are blended as percentages d1 and d2
 				// for the current level. Balls top2 and top4 skip the blend and use the raw swipe
 				// offset.
-				x = (x*Settings.destek[gameController.ld]["d1"]+xxx*Settings.destek[gameController.ld]["d2"])/100;
+				x = (x*Settings.destek[gameController.ld]["d1"]+windCorrection*Settings.destek[gameController.ld]["d2"])/100;
 			}
 
 			if (haveRagdoll){
 				print("firlayis");
-				ball.transform.GetComponent<Ragdoll>().rFirlat(ballTarget.transform.position,posin,o,y,x,time);
+				ball.transform.GetComponent<Ragdoll>().rFirlat(ballTarget.transform.position,groundPosition,heightToTarget,y,x,time);
 			}else{
 				ball.transform.parent = null;
 				ball.rigidbody.isKinematic = false;
 				ball.rigidbody.velocity = Vector3.zero;
 				// This impulse is displacement over time, so the launch velocity equals that only
 				// when the mass is 1. Otherwise it is divided by the mass set in resetBall.
-				ball.rigidbody.AddForce((new Vector3(ballTarget.transform.position.x + x,o+y,ballTarget.transform.position.z) - posin)/time,ForceMode.Impulse);			
+				ball.rigidbody.AddForce((new Vector3(ballTarget.transform.position.x + x,heightToTarget+y,ballTarget.transform.position.z) - groundPosition)/time,ForceMode.Impulse);			
 				ball.rigidbody.constraints = RigidbodyConstraints.None;
 				// The direction indicator is shown at the launch point, rotated to the swipe
 				// angle.

@@ -61,7 +61,6 @@ public class TABallController : MonoBehaviour {
 		atis_yon_aci = gameController.atis_yon_aci;		
 		
 		resetBall();
-		topStart = new Vector3();
 		topStart = ball.transform.position;
 		
 		// Registers a BallController from this object, which must exist for the ragdoll patch to
@@ -87,8 +86,8 @@ public class TABallController : MonoBehaviour {
 				
 				
 				if(Input.GetMouseButtonUp(0)) {
-					Vector3 mouseStart2 = Input.mousePosition;
-					Vector3 mouseDrag = mouseStart2 - mouseStart;
+					Vector3 mouseEnd = Input.mousePosition;
+					Vector3 mouseDrag = mouseEnd - mouseStart;
 					float angle = Vector3.Angle(Vector3.up,mouseDrag);
 					// Swipes under 50 pixels or pointing downward are ignored. The angle is from
 					// straight up, made negative for leftward swipes, e.g. up-left at 45 degrees
@@ -129,11 +128,11 @@ public class TABallController : MonoBehaviour {
 		firliyor = false;
 		
 
-		float bf = Settings.ballForceDetailedConstants[PlayerPrefs.GetString("theme").ToString()][PlayerPrefs.GetInt("levelDificulty")][PlayerPrefs.GetString("ball")];		
+		float bf = Settings.ballForceDetailedConstants[PlayerPrefs.GetString("theme")][PlayerPrefs.GetInt("levelDificulty")][PlayerPrefs.GetString("ball")];		
 		
 		// The wind is picked as 1 to 5 times bf, then up to 1 added, e.g. bf 2 gives 2 to 11.
-		List<float> vales = new List<float> {5*bf,4*bf,3*bf,2*bf,1*bf};
-			speed = vales[UnityEngine.Random.Range(0,vales.Count)];
+		List<float> winds = new List<float> {5*bf,4*bf,3*bf,2*bf,1*bf};
+			speed = winds[UnityEngine.Random.Range(0,winds.Count)];
 		
 		speed += (UnityEngine.Random.Range(0f,10f))/10f;
 
@@ -201,13 +200,13 @@ public class TABallController : MonoBehaviour {
 		float forceAbs = Mathf.Abs(transform.GetComponent<ConstantForce>().force.x)/bf;
 		
 		
-		float fa2;
-		float.TryParse(String.Format("{0:##.00}",forceAbs),out fa2);
+		float roundedWind;
+		float.TryParse(String.Format("{0:##.00}",forceAbs),out roundedWind);
 		
 		
 		
 		
-		ruzgar_hiz.text = fa2.ToString();	
+		ruzgar_hiz.text = roundedWind.ToString();	
 		
 		
 	}
@@ -241,16 +240,16 @@ public class TABallController : MonoBehaviour {
 			
 			
 			
-			Vector3 targetXZPosition = new Vector3(ball.transform.position.x, 0.0f, ball.transform.position.z);
+			Vector3 ballXZPosition = new Vector3(ball.transform.position.x, 0.0f, ball.transform.position.z);
 			float targetYDisplacement = ballTarget.transform.position.y - ball.transform.position.y;
 			float time;
-			if (Settings.speedTable[PlayerPrefs.GetString("theme").ToString()][PlayerPrefs.GetInt("levelDificulty")] == 0){
+			if (Settings.speedTable[PlayerPrefs.GetString("theme")][PlayerPrefs.GetInt("levelDificulty")] == 0){
 				// With no set time, flight time grows with distance: 8 units gives 0.8 + 1 * 0.4 =
 				// 1.2 seconds.
 				time = 0.8f + (distanceToTarget.magnitude-2)/6 * 0.4f;
 			}
 			else{
-				time = Settings.speedTable[PlayerPrefs.GetString("theme").ToString()][PlayerPrefs.GetInt("levelDificulty")];	
+				time = Settings.speedTable[PlayerPrefs.GetString("theme")][PlayerPrefs.GetInt("levelDificulty")];	
 			}
 			
 			
@@ -269,8 +268,8 @@ public class TABallController : MonoBehaviour {
 				original_x_force2 = -0.5f*transform.GetComponent<ConstantForce>().force.x*time*time;
 				// For large force constants the wind correction is scaled back down by the
 				// constant.
-				if (Settings.ballForceDetailedConstants[PlayerPrefs.GetString("theme").ToString()][PlayerPrefs.GetInt("levelDificulty")][PlayerPrefs.GetString("ball")] > 4){
-					original_x_force2/=Settings.ballForceDetailedConstants[PlayerPrefs.GetString("theme").ToString()][PlayerPrefs.GetInt("levelDificulty")][PlayerPrefs.GetString("ball")];
+				if (Settings.ballForceDetailedConstants[PlayerPrefs.GetString("theme")][PlayerPrefs.GetInt("levelDificulty")][PlayerPrefs.GetString("ball")] > 4){
+					original_x_force2/=Settings.ballForceDetailedConstants[PlayerPrefs.GetString("theme")][PlayerPrefs.GetInt("levelDificulty")][PlayerPrefs.GetString("ball")];
 				}
 			
 				
@@ -284,7 +283,7 @@ public class TABallController : MonoBehaviour {
 			ball.rigidbody.velocity = Vector3.zero;
 			// VelocityChange sets the speed regardless of mass; x and y are the target offset from
 			// the ball's ground point divided by the flight time.
-			ball.rigidbody.AddForce((new Vector3(ballTarget.transform.position.x+original_x_force, targetYDisplacement+original_y_force, ballTarget.transform.position.z) - targetXZPosition)/time,ForceMode.VelocityChange);
+			ball.rigidbody.AddForce((new Vector3(ballTarget.transform.position.x+original_x_force, targetYDisplacement+original_y_force, ballTarget.transform.position.z) - ballXZPosition)/time,ForceMode.VelocityChange);
 			
 			ball.rigidbody.constraints = RigidbodyConstraints.None;
 			
