@@ -32,11 +32,10 @@ public class ControllerBucketPillow : MonoBehaviour {
 						other.transform.gameObject.transform.rigidbody.AddForce(transform.up*2,ForceMode.Impulse);
 					}
 				if (other.transform.gameObject.name != "Sphere"){
-						Vector3 asd = new Vector3();
 						// The pull toward the target grows with distance, because the offset
 						// vector itself is used as the impulse.
-						asd = hedef.transform.position - other.transform.position;
-						other.transform.gameObject.transform.rigidbody.AddForce(asd*1,ForceMode.Impulse);
+						Vector3 toTarget = hedef.transform.position - other.transform.position;
+						other.transform.gameObject.transform.rigidbody.AddForce(toTarget*1,ForceMode.Impulse);
 					}
 			}
 

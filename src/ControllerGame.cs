@@ -94,46 +94,46 @@ public class ControllerGame : MonoBehaviour {
 		// Only stages that are still locked are checked, so the unlock animation and sound never
 		// repeat for a stage already opened.
 		if(isLocked()){
-			int difL=PlayerPrefs.GetInt("levelDificulty");
-			string thm =PlayerPrefs.GetString("theme");
-			int di=0;
-			int dinN=0;
+			int difficulty=PlayerPrefs.GetInt("levelDificulty");
+			string theme =PlayerPrefs.GetString("theme");
+			int levelIndex=0;
+			int requiredScore=0;
 			
-			if(difL==0 && thm =="office")
-				di=2;
-			if(difL==1 && thm =="office")
-				di=3;
-			if(difL==2 && thm =="office")
-				di=4;
-			if(difL==0 && thm =="bathroom")
-				di=5;
-			if(difL==1 && thm =="bathroom")
-				di=6;
-			if(difL==2 && thm =="bathroom")
-				di=7;			
-			if(difL==0 && thm =="gym")
-				di=8;
-			if(difL==1 && thm =="gym")
-				di=9;
-			if(difL==2 && thm =="gym")
-				di=10;
-			if(difL==0 && thm =="hospital")
-				di=11;
-			if(difL==1 && thm =="hospital")
-				di=12;
+			if(difficulty==0 && theme =="office")
+				levelIndex=2;
+			if(difficulty==1 && theme =="office")
+				levelIndex=3;
+			if(difficulty==2 && theme =="office")
+				levelIndex=4;
+			if(difficulty==0 && theme =="bathroom")
+				levelIndex=5;
+			if(difficulty==1 && theme =="bathroom")
+				levelIndex=6;
+			if(difficulty==2 && theme =="bathroom")
+				levelIndex=7;			
+			if(difficulty==0 && theme =="gym")
+				levelIndex=8;
+			if(difficulty==1 && theme =="gym")
+				levelIndex=9;
+			if(difficulty==2 && theme =="gym")
+				levelIndex=10;
+			if(difficulty==0 && theme =="hospital")
+				levelIndex=11;
+			if(difficulty==1 && theme =="hospital")
+				levelIndex=12;
 			
-			// di picks the Settings.basicActionsList entry for this theme and difficulty; it stays
-			// 0 when no pair matches, as for hard hospital, which has no branch here.
-			dinN=Settings.basicActionsList[di];
+			// levelIndex picks the Settings.basicActionsList entry for this theme and difficulty; it
+			// stays 0 when no pair matches, as for hard hospital, which has no branch here.
+			requiredScore=Settings.basicActionsList[levelIndex];
 			// The unlock fires only on the exact score equal to the threshold, not on any score
 			// above it, so it plays once per streak that reaches that number.
-			if(dinN==score){
+			if(requiredScore==score){
 				levelUp.transform.animation.Play("LevelUnlocked_in");
 				if(PlayerPrefs.GetInt("sound")==1)		
 					audio.PlayOneShot(levelunlockedsound);
 				// Writes the same "M_<n>_status" key that isLocked reads, so after this the stage
 				// counts as unlocked and the check stops running.
-				PlayerPrefs.SetInt("M_"+di.ToString()+"_status",1);
+				PlayerPrefs.SetInt("M_"+levelIndex.ToString()+"_status",1);
 			}
 		}
 	}
@@ -167,8 +167,8 @@ public class ControllerGame : MonoBehaviour {
 	void AddAudio( AudioClip clip, bool loop, bool playAwake, float vol ) {
 		transform.gameObject.AddComponent< AudioSource >();
 		// The component just added is taken as the last one GetComponents returns.
-		AudioSource[] ad = GetComponents< AudioSource >();
-		AudioSource newAudio = ad[ad.Length - 1];
+		AudioSource[] sources = GetComponents< AudioSource >();
+		AudioSource newAudio = sources[sources.Length - 1];
 		newAudio.clip = clip;
 		newAudio.loop = loop;
 		newAudio.playOnAwake = playAwake;
@@ -228,7 +228,7 @@ public class ControllerGame : MonoBehaviour {
 	/// </summary>
 	void playTutorial(){
 		tutorialContainer.transform.gameObject.SetActiveRecursively(true);
-		Invoke("_playTutorial",(float)2.4);
+		Invoke("_playTutorial",2.4f);
 	}
 	
 	/// <summary>
@@ -368,7 +368,7 @@ public class ControllerGame : MonoBehaviour {
 		// Ragdoll balls and top7 use hand-placed target positions, one per theme and difficulty,
 		// and these replace the bucket's default ballTarget position.
 		if(haveRagdoll){
-			if(themeString == "office" && (int)levelDificulty == 0){
+			if(themeString == "office" && levelDificulty == eDifficulty.easy){
 				x= 0.1891354f; y= 32.62557f;  z=-3.580492f;
 			}
 			
@@ -380,7 +380,7 @@ public class ControllerGame : MonoBehaviour {
 				x=0.1891354f;y=37.44173f;z=-21.13905f;
 			}	
 			
-			if(themeString == "bathroom" && (int)levelDificulty == 0){
+			if(themeString == "bathroom" && levelDificulty == eDifficulty.easy){
 				x=  0.5907574f; y= 54.74703f;   z= 16.55269f;
 			}	
 			
@@ -392,7 +392,7 @@ public class ControllerGame : MonoBehaviour {
 				x=0.7990317f;y=58.26907f;z=20.10372f;
 			}	
 			
-			if(themeString == "gym" && (int)levelDificulty == 0){
+			if(themeString == "gym" && levelDificulty == eDifficulty.easy){
 				x= -0.967446f; y= 69.04456f;  z=-15.8021f;
 			}
 			
@@ -404,7 +404,7 @@ public class ControllerGame : MonoBehaviour {
 				x=0.7542651f;y=67.35204f;z=-40.03019f;
 			}
 			
-			if(themeString == "hospital" && (int)levelDificulty == 0){
+			if(themeString == "hospital" && levelDificulty == eDifficulty.easy){
 				x= -0.1763627f; y= 39.63496f; z= 3.478989f;
 			}	
 			
@@ -425,7 +425,7 @@ public class ControllerGame : MonoBehaviour {
 		//ball7 -> VANİSHİNG VICK	
 		
 		if(PlayerPrefs.GetString("ball")=="top7"){
-			if(themeString == "office" && (int)levelDificulty == 0){
+			if(themeString == "office" && levelDificulty == eDifficulty.easy){
 				x= -0.3689044f; y= 33.65982f; z= -7.122413f;
 			}
 			
@@ -437,7 +437,7 @@ public class ControllerGame : MonoBehaviour {
 				x=0.1891354f;y=31.39511f;z=-7.175806f;
 			}	
 			
-			if(themeString == "bathroom" && (int)levelDificulty == 0){
+			if(themeString == "bathroom" && levelDificulty == eDifficulty.easy){
 				x=  0.3935523f; y= 58.10617f; z= 10.43712f;
 			}	
 			
@@ -449,7 +449,7 @@ public class ControllerGame : MonoBehaviour {
 				x=0.4898663f;y=57.75133f;z=11.62536f;
 			}	
 			
-			if(themeString == "gym" && (int)levelDificulty == 0){
+			if(themeString == "gym" && levelDificulty == eDifficulty.easy){
 				x= -0.967446f; y= 69.04456f;  z=-15.8021f;
 			}
 			
@@ -461,7 +461,7 @@ public class ControllerGame : MonoBehaviour {
 				x=-0.9674457f;y=64.14614f;z=-19.09887f;
 			}
 			
-			if(themeString == "hospital" && (int)levelDificulty == 0){
+			if(themeString == "hospital" && levelDificulty == eDifficulty.easy){
 				x= -0.1763627f; y= 39.63496f; z= 3.478989f;
 			}	
 			
@@ -560,34 +560,34 @@ public class ControllerGame : MonoBehaviour {
 	}
 	
 	bool isLocked(){
-		int difL=PlayerPrefs.GetInt("levelDificulty");
+		int difficulty=PlayerPrefs.GetInt("levelDificulty");
 		
-		string thm =PlayerPrefs.GetString("theme");
+		string theme =PlayerPrefs.GetString("theme");
 		string mapstring=null;
-		if(difL==0 && thm =="office")
+		if(difficulty==0 && theme =="office")
 			mapstring="M_2";
-		if(difL==1 && thm =="office")
+		if(difficulty==1 && theme =="office")
 			mapstring="M_3";
-		if(difL==2 && thm =="office")
+		if(difficulty==2 && theme =="office")
 			mapstring="M_4";
-		if(difL==0 && thm =="bathroom")
+		if(difficulty==0 && theme =="bathroom")
 			mapstring="M_5";
-		if(difL==1 && thm =="bathroom")
+		if(difficulty==1 && theme =="bathroom")
 			mapstring="M_6";
-		if(difL==2 && thm =="bathroom")
+		if(difficulty==2 && theme =="bathroom")
 			mapstring="M_7";			
-		if(difL==0 && thm =="gym")
+		if(difficulty==0 && theme =="gym")
 			mapstring="M_8";
-		if(difL==1 && thm =="gym")
+		if(difficulty==1 && theme =="gym")
 			mapstring="M_9";
-		if(difL==2 && thm =="gym")
+		if(difficulty==2 && theme =="gym")
 			mapstring="M_10";
-		if(difL==0 && thm =="hospital")
+		if(difficulty==0 && theme =="hospital")
 			mapstring="M_11";
-		if(difL==1 && thm =="hospital")
+		if(difficulty==1 && theme =="hospital")
 			mapstring="M_12";
 		// Hard hospital maps to the same key as medium hospital, so both read one status flag.
-		if(difL==2 && thm =="hospital")
+		if(difficulty==2 && theme =="hospital")
 			mapstring="M_12";
 		// mapstring stays null for a theme or difficulty not listed; the key then becomes
 		// "_status", and the stage reports locked unless that key holds 1.
@@ -686,7 +686,7 @@ public class ControllerGame : MonoBehaviour {
 					if(StampEffect && (bestScore!=0) && score != 1){
 						StampEffect =false;
 						highScorePane.transform.gameObject.SetActiveRecursively(true);
-						highScorePane.transform.GetComponent<tk2dSpriteAnimator>().PlayFromFrame(locali.Get("high_score_anim").ToString(),0);
+						highScorePane.transform.GetComponent<tk2dSpriteAnimator>().PlayFromFrame(locali.Get("high_score_anim"),0);
 						firlayabilir=true;
 						Invoke("highscoreanimhide",6f);
 						if(PlayerPrefs.GetInt("sound") == 1){

@@ -32,8 +32,8 @@ public class ControllerMainMenuBallSelector : MonoBehaviour
 		}
 		if (PlayerPrefs.HasKey("ball"))
 		{
-			GameObject gameObject = GameObject.Find(PlayerPrefs.GetString("ball"));
-			gameObject.transform.animation.Play("anamenutopanim");
+			GameObject savedBall = GameObject.Find(PlayerPrefs.GetString("ball"));
+			savedBall.transform.animation.Play("anamenutopanim");
 			// The ball name "topN" maps to icon N-1, so "top6" uses aprovedikonlari[5]; the list
 			// must hold that many icons.
 			aprovedikonlari[int.Parse(PlayerPrefs.GetString("ball").Replace("top", string.Empty)) - 1].transform.gameObject.active = true;
@@ -61,7 +61,7 @@ public class ControllerMainMenuBallSelector : MonoBehaviour
 			}
 			// Requires a child named "<number>_secildi" for each ball, for example "3_secildi" for
 			// top3.
-			transform.Find(hit.transform.name.Replace("top", string.Empty).ToString() + "_secildi").transform.gameObject.active = true;
+			transform.Find(hit.transform.name.Replace("top", string.Empty) + "_secildi").transform.gameObject.active = true;
 			hit.transform.animation.Play("anamenutopanim");
 			mainController.setBall(hit.transform.parent.transform.gameObject);
 		}

@@ -52,7 +52,7 @@ public class OtherGamesAdController : MonoBehaviour
         if (Setting.iconAdshowed)
         {
             Banner.transform.gameObject.renderer.material.mainTexture = Setting.iconAdTexture;
-            label.text = Setting.iconAdvertiseLabel.Replace('\n', ' ').ToString();
+            label.text = Setting.iconAdvertiseLabel.Replace('\n', ' ');
             adButton.transform.gameObject.SetActiveRecursively(true);
         }
     }

@@ -19,13 +19,13 @@ public class collider5 : MonoBehaviour {
 				Destroy(contact.otherCollider.transform.gameObject);
 	}
 
-	void __voo(){
+	void destroyFirstEntered(){
 		Destroy(_other.Dequeue().gameObject);
 	}
 
 	void OnTriggerEnter(Collider other) {
 		_other.Enqueue(other);
-		Invoke("__voo",0.5f);
+		Invoke("destroyFirstEntered",0.5f);
 
 	}
 

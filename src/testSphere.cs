@@ -13,9 +13,7 @@ public class testSphere : MonoBehaviour {
 		transform.gameObject.rigidbody.velocity=Vector3.zero;
 		transform.gameObject.transform.rigidbody.AddForce(transform.up*8,ForceMode.Impulse);
 	
-	Vector3 dir;
-	dir = new Vector3();
-	dir = hedef.transform.position-transform.position;
+	Vector3 dir = hedef.transform.position-transform.position;
 	transform.gameObject.transform.rigidbody.AddForce(dir*3,ForceMode.Impulse);
 		patla = false;
 		}
